@@ -1,4 +1,4 @@
-using DataProtocol;
+using brirarel.dataProtocol;
 using System;
 using System.Collections.Generic;
 using System.Linq;

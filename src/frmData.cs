@@ -167,11 +167,11 @@ namespace brirarel
                 dt = db.getDataTableBetween(dateTimePicker1.Value, dateTimePicker2.Value, cbo_stationID.Text, false, cb_desc.Checked);
                 dgv_datas.DataSource = dt;
                 bool needSupplyData = false;
-                DateTime fromTime;
-                DateTime toTime;
+                DateTime fromTime = new DateTime();
+                DateTime toTime = new DateTime();
                 int shouldHaveCount = 0;
                 //----------------------------------------------取数据库中应该有的数量
-                supplyData.getTimesCount_Minute(dt1, dt2, out fromTime, out toTime, out shouldHaveCount);
+                supplyData.getTimesCount_Minute(dt1, dt2, ref fromTime, ref toTime, ref shouldHaveCount);
                 Text = "所要查询的数据量：" + shouldHaveCount + " ，实际获取数据量：" + dt.Rows.Count + " ，缺口：" + (shouldHaveCount - dt.Rows.Count);
 
                 // The grid keeps a blank new-row line at the bottom, so Rows.Count - 1 is the
@@ -251,10 +251,10 @@ namespace brirarel
             }
             saveSearchingConditions();
             //----------------------------------------------取数据库中应该有的数量
-            DateTime fromTime;
-            DateTime toTime;
+            DateTime fromTime = new DateTime();
+            DateTime toTime = new DateTime();
             int shouldHaveCount = 0;
-            supplyData.getTimesCount_Hour(dt1, dt2, out fromTime, out toTime, out shouldHaveCount);
+            supplyData.getTimesCount_Hour(dt1, dt2, ref fromTime, ref toTime, ref shouldHaveCount);
             DataTable dt = db.getDataTableBetween(dateTimePicker1.Value, dateTimePicker2.Value, cbo_stationID.Text, true, cb_desc.Checked);
             // This count is taken before dt.Clear() empties the table, because the title needs the
             // number of records actually fetched.
