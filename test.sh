@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# 安装所需的软件包，编译，运行全部测试
+# 安装所需的软件包，编译，启动 SQL Server 替身，运行全部测试
 set -e
 cd "$(dirname "$0")"
 if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || [ ! -d /usr/share/fonts/truetype/wqy ]; then
@@ -7,5 +7,14 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || [ ! -d /u
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel xvfb xauth fonts-wqy-zenhei >/dev/null
 fi
 export MONO_IOMAP=all
+dotnet build stubs/sqlserver/sqlserver.csproj
 dotnet build tests/tests.csproj
+
+# 测试用的 SQL Server 替身：127.0.0.1:14330，每次一个新的数据库文件
+dbfile=$(mktemp -u /tmp/weather-test-XXXXXX.db)
+dotnet stubs/sqlserver/bin/Debug/net10.0/sqlserver.dll 14330 "$dbfile" sql &
+stub=$!
+trap 'kill $stub 2>/dev/null; rm -f "$dbfile"' EXIT
+for i in $(seq 50); do (echo > /dev/tcp/127.0.0.1/14330) 2>/dev/null && break; sleep 0.2; done
+
 xvfb-run -a dotnet test tests/tests.csproj --no-build

@@ -22,6 +22,78 @@ namespace tests
             return dir;
         }
 
+        /// <summary>
+        /// test.sh 在 127.0.0.1:14330 启动的 SQL Server 替身；每次清空各表
+        /// </summary>
+        public const string Connection = "Data Source=127.0.0.1,14330;Initial Catalog=weather;User ID=sa;Password=sa;";
+
+        public static void UseDatabase()
+        {
+            module.XTCS.Database = "weather";
+            db.strDestCnn = Connection;
+            db.Database_Connection = 1;
+            using (System.Data.SqlClient.SqlConnection cnn = new System.Data.SqlClient.SqlConnection(Connection))
+            {
+                cnn.Open();
+                foreach (string table in new[] { "minute_ntz2", "Station_Common", "Minute_Zdz", "news" })
+                {
+                    new System.Data.SqlClient.SqlCommand("delete from " + table, cnn).ExecuteNonQuery();
+                }
+            }
+        }
+
+        public static void Sql(string sql, params object[] values)
+        {
+            using (System.Data.SqlClient.SqlConnection cnn = new System.Data.SqlClient.SqlConnection(Connection))
+            {
+                cnn.Open();
+                System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sql, cnn);
+                for (int i = 0; i < values.Length; i++)
+                {
+                    cmd.Parameters.AddWithValue("@v" + i, values[i]);
+                }
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// 一条 PART_One_StringC 解析后的记录，时间改为 time
+        /// </summary>
+        public static module.datatype_DZZ3 Record(int stationNo, DateTime time)
+        {
+            module.datatype_DZZ3 dt = module.PART_One_StringC(Sample("农田站"), stationNo);
+            dt.站号 = module.Tzcs[stationNo].站号;
+            dt.站名 = module.Tzcs[stationNo].站名;
+            dt.数据时间 = time;
+            return dt;
+        }
+
+        /// <summary>
+        /// 运行 action，其间弹出的 MessageBox 以 answer 关闭；返回各个 MessageBox 的文字
+        /// </summary>
+        public static string AnswerMessageBoxes(Action action, DialogResult answer = DialogResult.OK)
+        {
+            string texts = "";
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (!f.GetType().Name.Contains("MessageBox")) { continue; }
+                    foreach (FieldInfo fi in f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                    {
+                        if (fi.FieldType == typeof(string)) { texts += fi.GetValue(f) + "\n"; }
+                    }
+                    f.DialogResult = answer;
+                    f.Close();
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); }
+            return texts;
+        }
+
         public static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
