@@ -25,7 +25,7 @@ namespace brirarel
         [STAThread]
         static void Main()
         {
-            if (System.Diagnostics.Process.GetProcessesByName("weatherStations").Length > 1)
+            if (module.getProcessesByName("weatherStations").Length > 1)
             {
                 MessageBox.Show("程序已经在运行了");
                 return;
@@ -195,6 +195,7 @@ namespace brirarel
         }
         private void showDatas_inTable(int stationNo)
         {
+            if (InvokeRequired) { Invoke(new Action<int>(showDatas_inTable), stationNo); return; }
             dgv_datas.TopLeftHeaderCell.Value = module.Tzcs[stationNo].站名; 
             Dictionary <string , string > dicSingleStation = new Dictionary<string, string>();
             dicSingleStation = db.getNewestDataFromDB_Dictionary(module.Tzcs[stationNo].站号);
@@ -301,9 +302,16 @@ namespace brirarel
             module.writeLog(tempString);
         }
 
+        // 接收线程不能直接改窗体，交给窗体的线程
+        private static void changeFormText(Form frm, string str)
+        {
+            frm.BeginInvoke(new MethodInvoker(delegate { frm.Text = str; }));
+        }
+
         // 收到的数据 显示在接受区；
         private void showMsg(string str)
         {
+            if (InvokeRequired) { Invoke(new Action<string>(showMsg), str); return; }
             if (chB_keepBlank.Checked == false)
             {
                 tb_receive.AppendText(str + "\r\n");
@@ -646,10 +654,10 @@ namespace brirarel
                     string finishedStr = supplyData.getTotalString(ref module.Tzcs[stationNo].strLong, ref finishMsg);
                     if (finishMsg.Length > 0 )
                     {
-                        this.Text = finishMsg;
+                        changeFormText(this, finishMsg);
                         try
                         {
-                            Form.ActiveForm.Text = finishMsg;
+                            changeFormText(Form.ActiveForm, finishMsg);
                         }
                         catch (Exception ee2)
                         {
@@ -674,7 +682,7 @@ namespace brirarel
                     str111 = supplyData.checkFinishedDatas(year);
                     if (str111.Length > 0)
                     {
-                        this.Text = str111;
+                        changeFormText(this, str111);
                     }
                     }
                  }
@@ -1095,7 +1103,7 @@ namespace brirarel
                 }
 
                 
-                if (Process.GetProcessesByName("watchDog").Length == 0)
+                if (module.getProcessesByName("watchDog").Length == 0)
 			    {
                     p = new Process();
                     p.StartInfo. FileName = ("watchDog.exe");
@@ -1131,6 +1139,7 @@ namespace brirarel
         /// </summary>
         private void showcaseEachStationsStatusInTable()
         {
+            if (InvokeRequired) { Invoke(new Action(showcaseEachStationsStatusInTable)); return; }
             for (int i = 0; i < module.Tznumber; i++)
             {
                 for (int u = 0; u < dgv_status.Rows.Count; u++)
@@ -1270,14 +1279,11 @@ namespace brirarel
         private void btn_end_Click(object sender, EventArgs e)
         {
 
-            Process[] ps = Process.GetProcesses();
+            Process[] ps = module.getProcessesByName("watchDog");
             for (int i = 0; i <= ps.Length - 1; i++)
             {
-                if (ps[i].ProcessName == "watchDog")
-                {
                 	ps[i].Kill();
                     break;
-                }
             }
             Environment.Exit(0); 
         }

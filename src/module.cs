@@ -665,6 +665,39 @@ namespace brirarel
         }
 
         /// <summary>
+        /// 按程序名找进程。Mono 下别的托管程序的进程名都是 mono-sgen，还要看 /proc 下 mono 进程的命令行里有没有 name.exe
+        /// </summary>
+        public static Process[] getProcessesByName(string name)
+        {
+            List<Process> ps = new List<Process>(Process.GetProcessesByName(name));
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+            {
+                return ps.ToArray();
+            }
+            int self = Process.GetCurrentProcess().Id;
+            foreach (string dir in Directory.GetDirectories("/proc"))
+            {
+                int pid;
+                if (!int.TryParse(Path.GetFileName(dir), out pid) || pid == self)
+                {
+                    continue;
+                }
+                try
+                {
+                    string[] args = File.ReadAllText(dir + "/cmdline").Split('\0');
+                    if (Path.GetFileName(args[0]).StartsWith("mono") && Array.Exists(args, a => Path.GetFileName(a) == name + ".exe"))
+                    {
+                        ps.Add(Process.GetProcessById(pid));
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return ps.ToArray();
+        }
+
+        /// <summary>
         /// One process-wide lock, so log lines written from the supply threads and the UI thread
         /// never interleave within the daily file.
         /// </summary>

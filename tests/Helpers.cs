@@ -23,9 +23,9 @@ namespace tests
         }
 
         /// <summary>
-        /// test.sh 在 127.0.0.1:14330 启动的 SQL Server 替身；每次清空各表
+        /// test.sh 在 127.0.0.1:14331 启动的 SQL Server 替身；每次清空各表
         /// </summary>
-        public const string Connection = "Data Source=127.0.0.1,14330;Initial Catalog=weather;User ID=sa;Password=sa;";
+        public const string Connection = "Data Source=127.0.0.1,14331;Initial Catalog=weather;User ID=sa;Password=sa;";
 
         public static void UseDatabase()
         {
