@@ -23,11 +23,6 @@ class Program
         int port = args.Length > 3 ? int.Parse(args[3]) : 6000;
         if (args.Length > 4) pace = int.Parse(args[4]);
 
-        TcpClient client = new TcpClient(host, port);
-        stream = client.GetStream();
-        Console.WriteLine("台站 " + stationID + " 已连接 " + host + ":" + port);
-        Send("DZZ3 " + identifier);
-
         new Thread(() =>
         {
             DateTime lastMinute = Minute(DateTime.Now);
@@ -35,23 +30,45 @@ class Program
             while (true)
             {
                 Thread.Sleep(1000);
+                if (stream == null) continue;
                 DateTime now = Minute(DateTime.Now);
-                if (now != lastMinute)
+                try
                 {
-                    lastMinute = now;
-                    Send(Record(now, false));
+                    if (now != lastMinute)
+                    {
+                        lastMinute = now;
+                        Send(Record(now, false));
+                    }
+                    if (++tick % 20 == 0) Send("Heart " + stationID);
                 }
-                if (++tick % 20 == 0) Send("Heart " + stationID);
+                catch (Exception) { }
             }
         }) { IsBackground = true }.Start();
 
-        byte[] buffer = new byte[2048];
-        int len;
-        while ((len = stream.Read(buffer, 0, buffer.Length)) > 0)
+        // 断开后每 5 秒重连一次
+        while (true)
         {
-            Answer(Encoding.ASCII.GetString(buffer, 0, len));
+            try
+            {
+                TcpClient client = new TcpClient(host, port);
+                stream = client.GetStream();
+                Console.WriteLine("台站 " + stationID + " 已连接 " + host + ":" + port);
+                Send("DZZ3 " + identifier);
+                byte[] buffer = new byte[2048];
+                int len;
+                while ((len = stream.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    Answer(Encoding.ASCII.GetString(buffer, 0, len));
+                }
+                Console.WriteLine("数据中心断开了连接");
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("连接失败：" + ex.Message);
+            }
+            stream = null;
+            Thread.Sleep(5000);
         }
-        Console.WriteLine("数据中心断开了连接");
     }
 
     /// <summary>
@@ -126,7 +143,7 @@ class Program
         char[] c = new string('0', 443).ToCharArray();
         Put(c, 0, "xC" + stationID.PadLeft(5, '0').Substring(0, 5) + t.ToString("yyyyMMddHHmmss"));
         // 数值随时间变化
-        double phase = (t - new DateTime(2000, 1, 1)).TotalMinutes / 60.0;
+        double phase = (t - new DateTime(2000, 1, 1)).TotalMinutes / 60.0 + int.Parse(stationID) % 10;
         int temperature = (int)Math.Round(200 + 80 * Math.Sin(phase));
         int humidity = (int)Math.Round(60 - 20 * Math.Sin(phase));
         Put(c, 21, ((int)(phase * 37) % 360).ToString("000"));                   //瞬时风向
