@@ -323,6 +323,7 @@ namespace brirarel
         {
             if (dgv_status.Rows.Count < (module.Tznumber + 1))
             {
+                dgv_status.Rows.Clear();
                 for (int i = 0; i < module.Tznumber; i++)
                 {
                     dgv_status.Rows.Add();
@@ -331,11 +332,11 @@ namespace brirarel
                 }
 
             }
-            else if (dgv_status.Rows.Count == (module.Tznumber + 1))
+            else if (dgv_status.Rows.Count == module.Tznumber)
             {
                 return;
             }
-            else if (dgv_status.Rows.Count > (module.Tznumber + 1))
+            else if (dgv_status.Rows.Count > module.Tznumber)
             {
                 for (int i = dgv_status.Rows.Count, j = 0; j < i; j++)
                 {

@@ -81,6 +81,7 @@ namespace tests
             db.read_tzcs_txt();
             db.Database_Connection = 1;
             Helpers.Sql("delete from minute_ntz2");
+            Do(() => Form.loadTzStatus());
         }
 
         public static void WaitFor(Func<bool> condition)
