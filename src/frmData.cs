@@ -138,13 +138,13 @@ namespace brirarel
         /// </summary>
         private void saveSearchingConditions()
         {
-            // Times are written with the current culture's default format, and the loader reads
-            // them back through the picker's Text. The same culture is needed on both sides.
-            string s1 = dateTimePicker1.Value.ToString() + "\r\n";
-            s1 = s1 + dateTimePicker2.Value.ToString() + "\r\n";
+            // Times are written in the pickers' own format, and the loader reads them back
+            // through the picker's Text, which Mono parses with that format.
+            string s1 = dateTimePicker1.Value.ToString(dateTimePicker1.CustomFormat) + "\r\n";
+            s1 = s1 + dateTimePicker2.Value.ToString(dateTimePicker2.CustomFormat) + "\r\n";
             s1 = s1 + cbo_stationID.Text.ToString() + "\r\n";
             s1 = s1 + cbo_stationName.Text.ToString() + "\r\n";
-            string file_path = module.FILEPATH.ToString() + "\\config\\XTCS2.DAT";
+            string file_path = module.FILEPATH.ToString() + "\\config\\xtcs2.DAT";
             System.IO.StreamWriter sr = System.IO.File.CreateText(file_path);
             sr.WriteLine(s1);
             sr.Close();
@@ -192,7 +192,7 @@ namespace brirarel
                         dgv_datas.Rows[i].DefaultCellStyle.ForeColor = Color.Red;
                     }
                     DateTime time2 = Convert.ToDateTime(dgv_datas.Rows[i + 1].Cells[2].Value);
-                    if (i + 1 == dgv_datas.Rows.Count - 1 && time2 != toTime)
+                    if (i + 1 == dgv_datas.Rows.Count - 2 && time2 != toTime)
                     {
                         dgv_datas.Rows[i + 1].DefaultCellStyle.ForeColor = Color.Red;
                     }

@@ -861,19 +861,19 @@ namespace brirarel
                 #endregion
             }
 
-            // Database pruning also has no disabled value. The first argument selects the table (0
-            // minute data, 1 hourly data), and a retention of 0 or less skips that table.
+            // Database pruning also has no disabled value. The first argument selects the rows (1
+            // minute data, 0 hourly data), and a retention of 0 or less skips that kind.
             if (dtNow.Hour == XTCS.dt_clearDB.Hour && dtNow.Minute == XTCS.dt_clearDB.Minute && dtNow.Second == XTCS.dt_clearDB.Second)
             {
                 #region 检查数据库
                 writeLog(dtNow.ToString() + " 检查数据库 开始 ");
                 if (XTCS.db_ClearTime_Minute > 0)
                 {
-                    db.deleteDB_minuteOrDay(0, XTCS.db_ClearTime_Minute);
+                    db.deleteDB_minuteOrDay(1, XTCS.db_ClearTime_Minute);
                 }
                 if (XTCS.db_ClearTime_Hour > 0)
                 {
-                    db.deleteDB_minuteOrDay(1, XTCS.db_ClearTime_Hour);
+                    db.deleteDB_minuteOrDay(0, XTCS.db_ClearTime_Hour);
                 }
                 writeLog(dtNow.ToString() + " 检查数据库 结束 ");
                 #endregion

@@ -15,6 +15,7 @@ namespace tests
     {
         public static FrmMain Form;
         public static string Dir;
+        public static string StartTitle;
 
         /// <summary>
         /// 第一次调用时启动主窗体（不用静态构造函数：界面线程要给 Form 赋值）
@@ -51,6 +52,7 @@ namespace tests
             ui.Start();
             shown.WaitOne();
             Form = frm;
+            StartTitle = Do(() => Form.Text);
         }
 
         public static T Do<T>(Func<T> f)

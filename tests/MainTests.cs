@@ -18,7 +18,7 @@ namespace tests
         [Fact]
         public void Start_WithShippedSettings()
         {
-            Assert.StartsWith("农田小气候自动气象站_2.0.1.8", MainForm.Do(() => MainForm.Form.Text));
+            Assert.StartsWith("农田小气候自动气象站_2.0.1.8", MainForm.StartTitle);
             Assert.Equal("weather数据库连接成功！", MainForm.Do(() => MainForm.Get<Label>("Lbl_dbConnection").Text));
             DataGridView status = MainForm.Get<DataGridView>("dgv_status");
             Assert.Equal(2, MainForm.Do(() => status.Rows.Count));
@@ -45,8 +45,11 @@ namespace tests
                 MainForm.Send(c, MainForm.RealTime(t));
                 MainForm.WaitFor(() => db.getDatasCountAt(t, "12345") == 1);
                 Assert.True(File.Exists(Path.Combine(MainForm.Dir, "data", "12345", "12345 - " + DateTime.Now.ToString("yyyyMMdd") + ".txt")));
+                string logFile = Path.Combine(MainForm.Dir, "日志文件", "LOG-" + DateTime.Now.ToString("yyyyMMdd") + ".TXT");
+                Func<int> repeated = () => File.ReadAllText(logFile).Split(new[] { "该数据在数据库中已经存在" }, StringSplitOptions.None).Length;
+                int before = repeated();
                 MainForm.Send(c, MainForm.RealTime(t));
-                MainForm.WaitFor(() => File.ReadAllText(Path.Combine(MainForm.Dir, "日志文件", "LOG-" + DateTime.Now.ToString("yyyyMMdd") + ".TXT")).Contains("该数据在数据库中已经存在"));
+                MainForm.WaitFor(() => repeated() > before);
                 MainForm.Send(c, MainForm.RealTime(t.AddMinutes(1)));
                 MainForm.WaitFor(() => db.getDatasCountAt(t.AddMinutes(1), "12345") == 1);
                 Assert.Equal(1, db.getDatasCountAt(t, "12345"));
