@@ -114,8 +114,8 @@ namespace brirarel
         /// <returns></returns>
         public string chineseFrom16bit(string s)
         {
-            // Spaces are removed so that each pair of characters is one byte. Decoding uses the
-            // system's default ANSI code page, not GB2312.
+            // Spaces are removed so that each pair of characters is one byte. Decoding uses
+            // GB2312, the encoding chineseTo16bit writes.
             s = s.Replace(" ", "");
             string result = string.Empty;
             byte[] d = new byte[s.Length / 2];
@@ -126,7 +126,7 @@ namespace brirarel
             }
 
             //将数组内容进行解码
-            result = Encoding.Default.GetString(d);
+            result = Encoding.GetEncoding("GB2312").GetString(d);
 
             return result;
         }

@@ -130,7 +130,7 @@ namespace brirarel
                 System.Net.Sockets.Socket sokectWatch1 = sokectWatch.Accept();
                
                 string str = sokectWatch1.RemoteEndPoint.ToString();
-                tb_showcase.AppendText(str + "连接成功！");
+                showcase(str + "连接成功！");
                 module.writeLog(DateTime.Now.ToString() + str + "连接成功！");
              
                 // The key is the remote endpoint text, the same form stored in strLedREP, so a
@@ -151,6 +151,12 @@ namespace brirarel
                 }
 
             }
+        }
+
+        // 接收线程不能直接改文本框，交给窗体的线程
+        private void showcase(string str)
+        {
+            tb_showcase.Invoke(new Action<string>(tb_showcase.AppendText), str);
         }
 
         private void ReceiveMsg(object o)
@@ -196,7 +202,7 @@ namespace brirarel
                 }
                 catch (Exception ex)
                 {
-                    tb_showcase.AppendText("         " + DateTime.Now + " 大屏幕连接断开....\r\n\r\n");
+                    showcase("         " + DateTime.Now + " 大屏幕连接断开....\r\n\r\n");
                     module.writeLog(" ----- serverSocket.Receive 出错： " + ex.ToString());
                     serverSocket.Shutdown(System.Net.Sockets.SocketShutdown.Both);
                     serverSocket.Close();
@@ -209,7 +215,7 @@ namespace brirarel
                 // thread exits.
                 if (length == 0)
                 {
-                    tb_showcase.AppendText("         " + DateTime.Now + " 大屏幕连接断开....\r\n\r\n");
+                    showcase("         " + DateTime.Now + " 大屏幕连接断开....\r\n\r\n");
                     serverSocket.Close();
                     return;
                 }
@@ -224,7 +230,7 @@ namespace brirarel
                     {
                         string s = DateTime.Now + "  大屏幕连接成功 \r\n";
                         module.writeLog(s);
-                        tb_showcase.AppendText(s);
+                        showcase(s);
                         strLedREP = serverSocket.RemoteEndPoint.ToString(); 
                         
                     }

@@ -110,7 +110,9 @@ namespace tests
             MainForm.Reset();
             string file = Path.Combine(MainForm.Dir, "config", "TZCS.DAT");
             string original = File.ReadAllText(file);
-            db.read_tzcs_db();
+            Helpers.Sql("delete from Station_Common");
+            db.save_tzcs_db(0);
+            db.save_tzcs_db(1);
             try
             {
                 FrmStationParameters frm = new FrmStationParameters();
