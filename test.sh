@@ -14,7 +14,7 @@ dotnet build tests/tests.csproj
 dbfile=$(mktemp -u /tmp/weather-test-XXXXXX.db)
 dotnet stubs/sqlserver/bin/Debug/net10.0/sqlserver.dll 14331 "$dbfile" sql &
 stub=$!
-trap 'kill $stub 2>/dev/null; rm -f "$dbfile"' EXIT
+trap 'kill $stub 2>/dev/null || true; rm -f "$dbfile"' EXIT
 for i in $(seq 50); do (echo > /dev/tcp/127.0.0.1/14331) 2>/dev/null && break; sleep 0.2; done
 
 xvfb-run -a dotnet test tests/tests.csproj --no-build
