@@ -94,14 +94,12 @@ namespace brirarel
 
         private void btn_test_Click(object sender, EventArgs e)
         {
-            if (db.Test_database_connect(valueAt(10)))
-            {
-                MessageBox.Show("数据库连接成功");
-            }
-            else
-            {
-                MessageBox.Show("数据库连接失败");
-            }
+            //用表中填的数据库名测试，测完恢复
+            string database = module.XTCS.Database;
+            module.XTCS.Database = valueAt(7);
+            bool connected = db.Test_database_connect(valueAt(10));
+            module.XTCS.Database = database;
+            MessageBox.Show(connected ? "数据库连接成功" : "数据库连接失败");
         }
 
         private void frmSystemParameters_FormClosed(object sender, FormClosedEventArgs e)
