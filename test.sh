@@ -17,4 +17,11 @@ stub=$!
 trap 'kill $stub 2>/dev/null || true; rm -f "$dbfile"' EXIT
 for i in $(seq 50); do (echo > /dev/tcp/127.0.0.1/14331) 2>/dev/null && break; sleep 0.2; done
 
-xvfb-run -a dotnet test tests/tests.csproj --no-build
+out=$(mktemp)
+set +e
+xvfb-run -a dotnet test tests/tests.csproj --no-build | tee "$out"
+rc=${PIPESTATUS[0]}
+set -e
+sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' "$out" | tail -1
+rm -f "$out"
+exit $rc
