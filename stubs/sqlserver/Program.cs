@@ -50,8 +50,6 @@ class Program
     public static void Execute(string sqlText, Dictionary<string, object> parameters, Session s, Tds w, bool proc)
     {
         string sql = Sql.Translate(sqlText);
-        if (Environment.GetEnvironmentVariable("STUB_TRACE") != null)
-            Console.WriteLine((s.FmtOnly ? "[fmtonly] " : "") + (s.Browse ? "[browse] " : "") + sql + " | " + string.Join(",", parameters.Select(p => p.Key + "=" + p.Value)));
         string verb = sql.TrimStart().Split(' ', '\t', '\r', '\n', '(')[0].ToLowerInvariant();
         ushort curCmd = verb switch { "select" => 0xC1, "insert" => 0xC3, "delete" => 0xC4, "update" => 0xC5, _ => 0 };
         byte doneToken = proc ? (byte)0xFE : (byte)0xFD;
