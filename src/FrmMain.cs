@@ -71,10 +71,10 @@ namespace brirarel
         {
             mapData2DB.Add("气温","气温");
             mapData2DB.Add("湿度","湿度");
-            mapData2DB.Add("总辐射", "总辐射辐照度");
-            mapData2DB.Add("地表温度", "表层土壤温度");
-            mapData2DB.Add("5cm地温", "浅层土壤温度1");
-            mapData2DB.Add("10cm地温", "浅层土壤温度2");
+            mapData2DB.Add("总辐射", "总辐射辐照度（W/m2）");
+            mapData2DB.Add("地表温度", "地温1");
+            mapData2DB.Add("5cm地温", "地温2");
+            mapData2DB.Add("10cm地温", "地温3");
             mapData2DB.Add("15cm地温", "地温4");
             mapData2DB.Add("20cm地温", "地温5");
             mapData2DB.Add("10CM体积含水率", "体积含水率1");

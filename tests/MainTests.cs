@@ -77,6 +77,10 @@ namespace tests
                 ComboBox shown = MainForm.Get<ComboBox>("cbo_currentData");
                 MainForm.Do(() => shown.SelectedItem = "湿度");
                 Assert.Equal("54", module.Tzcs[0].showData);
+                MainForm.Do(() => shown.SelectedItem = "总辐射");
+                Assert.Equal("5000", module.Tzcs[0].showData);
+                MainForm.Do(() => shown.SelectedItem = "地表温度");
+                Assert.Equal("29", module.Tzcs[0].showData);
                 MainForm.Do(() => shown.SelectedItem = "网络状态");
                 Assert.Equal("通", module.Tzcs[0].showData);
                 Assert.Equal("---", module.Tzcs[1].showData);
