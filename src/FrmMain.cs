@@ -605,6 +605,12 @@ namespace brirarel
                     serverSocket.Close();
                     return; 
                 }
+                //台站断开了连接
+                if (len == 0)
+                {
+                    serverSocket.Close();
+                    return;
+                }
                 string str = Encoding.UTF8.GetString(byteArr, 0, len);
 
                 showMsg(str);
@@ -651,8 +657,12 @@ namespace brirarel
                     //记录收到的数据
                     module.Tzcs[stationNo].strLong += str;
 
+                    //缓冲区中的完整记录逐条取出处理
+                    string finishedStr;
+                    do
+                    {
                     string finishMsg = "";
-                    string finishedStr = supplyData.getTotalString(ref module.Tzcs[stationNo].strLong, ref finishMsg);
+                    finishedStr = supplyData.getTotalString(ref module.Tzcs[stationNo].strLong, ref finishMsg);
                     if (finishMsg.Length > 0 )
                     {
                         changeFormText(this, finishMsg);
@@ -687,6 +697,7 @@ namespace brirarel
                     }
                     }
                  }
+                    } while (finishedStr.Length > 0);
                 }
                 byteArr = null;
                 showcaseEachStationsStatusInTable();

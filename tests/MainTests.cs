@@ -39,6 +39,7 @@ namespace tests
         public void Station_RecordsStoredOnceAndWholeHourToFile()
         {
             DateTime t = DateTime.Today.AddHours(-1);
+            TextBox received = MainForm.Get<TextBox>("tb_receive");
             using (TcpClient c = MainForm.Connect("AB01", 0))
             {
                 Assert.Contains("一号站 】 连接成功", MainForm.Do(() => MainForm.Get<TextBox>("tb_receive").Text));
@@ -50,9 +51,19 @@ namespace tests
                 int before = repeated();
                 MainForm.Send(c, MainForm.RealTime(t));
                 MainForm.WaitFor(() => repeated() > before);
-                MainForm.Send(c, MainForm.RealTime(t.AddMinutes(1)));
-                MainForm.WaitFor(() => db.getDatasCountAt(t.AddMinutes(1), "12345") == 1);
+                // 一次收到两条记录：两条都存
+                MainForm.Send(c, MainForm.RealTime(t.AddMinutes(1)) + MainForm.RealTime(t.AddMinutes(2)));
+                MainForm.WaitFor(() => db.getDatasCountAt(t.AddMinutes(2), "12345") == 1);
+                Assert.Equal(1, db.getDatasCountAt(t.AddMinutes(1), "12345"));
                 Assert.Equal(1, db.getDatasCountAt(t, "12345"));
+
+                // 台站断开：接收线程关上连接，不再往接收区写空行
+                Socket s = collector.dicSockets[module.Tzcs[0].RemoteEndPoint];
+                c.Close();
+                MainForm.WaitFor(() => !s.Connected);
+                int shown = MainForm.Do(() => received.TextLength);
+                System.Threading.Thread.Sleep(500);
+                Assert.Equal(shown, MainForm.Do(() => received.TextLength));
             }
         }
 

@@ -1,5 +1,5 @@
-// 农田小气候自动气象站的替身：连接数据中心，以 DZZ3 和标识符登录，发心跳，每分钟发一条实时记录，
-// 回答数据中心的读数据和补要命令；其他命令只记下来。
+// 农田小气候自动气象站的替身：连接数据中心，以 DZZ3 和标识符登录，空闲 20 秒发一次心跳，按通讯间隔（缺省 1 分钟）
+// 发实时记录，回答数据中心的读数据、补要、对时、设置和读取通讯间隔命令；其他命令只记下来。
 // 用法：dotnet run --project stubs/station -- <站号> <标识符> [数据中心地址] [端口] [补要时每条记录的间隔毫秒]
 // 地址缺省为本机第一个不是回环的 IPv4 地址（数据中心在本机主机名的 IPv4 地址上监听），端口缺省 6000。
 using System.Globalization;
@@ -14,6 +14,9 @@ class Program
     static NetworkStream stream;
     static readonly object sendLock = new object();
     static int pace = 300;
+    static DateTime lastSent = DateTime.Now;
+    static TimeSpan clockOffset = TimeSpan.Zero;   //对时后台站时钟与本机时钟之差
+    static int interval = 1;                       //通讯间隔（分钟）
 
     static void Main(string[] args)
     {
@@ -25,21 +28,21 @@ class Program
 
         new Thread(() =>
         {
-            DateTime lastMinute = Minute(DateTime.Now);
-            int tick = 0;
+            DateTime lastMinute = Minute(Now());
             while (true)
             {
                 Thread.Sleep(1000);
                 if (stream == null) continue;
-                DateTime now = Minute(DateTime.Now);
+                DateTime now = Minute(Now());
                 try
                 {
                     if (now != lastMinute)
                     {
                         lastMinute = now;
-                        Send(Record(now, false));
+                        if ((int)(now - now.Date).TotalMinutes % interval == 0) Send(Record(now, false));
                     }
-                    if (++tick % 20 == 0) Send("Heart " + stationID);
+                    // 心跳只在 20 秒内什么都没发的时候发，不会和记录挤在一起
+                    if ((DateTime.Now - lastSent).TotalSeconds >= 20) Send("Heart " + stationID);
                 }
                 catch (Exception) { }
             }
@@ -85,28 +88,53 @@ class Program
 
     static DateTime Minute(DateTime t) => new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, 0);
 
+    /// <summary>
+    /// 台站时钟的当前时间
+    /// </summary>
+    static DateTime Now() => DateTime.Now + clockOffset;
+
     static void Send(string text)
     {
         lock (sendLock)
         {
             byte[] b = Encoding.ASCII.GetBytes(text);
             stream.Write(b, 0, b.Length);
+            lastSent = DateTime.Now;
         }
     }
 
     /// <summary>
-    /// 回答命令：读最新数据、按小时补要、按时间段补要；其他命令只记录
+    /// 回答命令：读最新数据、对时、设置和读取通讯间隔、按小时补要、按时间段补要；其他命令只记录
     /// </summary>
     static void Answer(string command)
     {
         Console.WriteLine("收到命令：" + command);
-        DateTime now = DateTime.Now;
+        DateTime now = Now();
         if (command.StartsWith("<C" + new string('0', 26) + ">"))
         {
             Send(Record(Minute(now), false));
             return;
         }
-        Match m = Regex.Match(command, @"^<C11(\d\d)");
+        Match m = Regex.Match(command, @"^<C0000(\d{14})");
+        if (m.Success)
+        {
+            clockOffset = DateTime.ParseExact(m.Groups[1].Value, "yyyyMMddHHmmss", CultureInfo.InvariantCulture) - DateTime.Now;
+            Console.WriteLine("时钟已设为 " + Now());
+            return;
+        }
+        m = Regex.Match(command, @"^<C01(\d\d)");
+        if (m.Success)
+        {
+            interval = Math.Max(1, int.Parse(m.Groups[1].Value));
+            Console.WriteLine("通讯间隔已设为 " + interval + " 分钟");
+            return;
+        }
+        if (command.StartsWith("<CR001"))
+        {
+            Send("<CR001" + interval.ToString("00") + ">");
+            return;
+        }
+        m = Regex.Match(command, @"^<C11(\d\d)");
         if (m.Success)
         {
             DateTime hour = new DateTime(now.Year, now.Month, now.Day, now.Hour, 0, 0);
