@@ -197,6 +197,7 @@ namespace brirarel
         {
             if (InvokeRequired) { Invoke(new Action<int>(showDatas_inTable), stationNo); return; }
             dgv_datas.TopLeftHeaderCell.Value = module.Tzcs[stationNo].站名; 
+            dgv_datas.Invalidate();
             Dictionary <string , string > dicSingleStation = new Dictionary<string, string>();
             dicSingleStation = db.getNewestDataFromDB_Dictionary(module.Tzcs[stationNo].站号);
             if (dicSingleStation.Count == 0)

@@ -215,6 +215,7 @@ namespace brirarel
                 if (timesRead > 15)
                 {
                     dgv_datas.BackgroundColor = System.Drawing.Color.Purple;
+                    dgv_datas.Invalidate();
                     return;
                 }
             }
@@ -228,6 +229,7 @@ namespace brirarel
                     tm += "  ";
                 tm += dt.Hour + "时" + dt.Minute + "分";
                 dgv_datas.Columns[0].HeaderText = tm;
+                dgv_datas.Invalidate();
                 // The grid holds one row per entry plus the trailing 厂家 row. Equal counts mean the
                 // rows are rewritten in place; otherwise they are rebuilt.
                 if (dicNew.Count != dgv_datas.Rows.Count - 1)

@@ -79,6 +79,7 @@ namespace brirarel
                     tm += "  ";
                 tm += dt.Hour + "时" + dt.Minute + "分";
                 dgv_datas.Columns[0].HeaderText = tm;
+                dgv_datas.Invalidate();
                 // This counts the data rows the enabled flags need, with wind filling four:
                 // direction, compass name, speed and grade. dicNew always holds eight entries, so
                 // its count cannot decide whether to rebuild.

@@ -43,6 +43,26 @@ namespace tests
             return s;
         }
 
+        /// <summary>
+        /// 运行 timer_tick，返回表格的列标题是否随后重画了（Mono 的表格改了标题不会自己重画）
+        /// </summary>
+        private static bool tickRepaintsHeader(Form frm, DataGridView grid)
+        {
+            bool painted = false;
+            PaintEventHandler paint = (s, e) => painted |= e.ClipRectangle.Top < grid.ColumnHeadersHeight;
+            Application.DoEvents();
+            grid.Paint += paint;
+            Helpers.Call(frm, "timer_tick");
+            Application.DoEvents();
+            grid.Paint -= paint;
+            return painted;
+        }
+
+        private static string header(DateTime t)
+        {
+            return t.Month + "月" + t.Day + "日 " + (t.Month < 10 && t.Day < 10 ? "  " : "") + t.Hour + "时" + t.Minute + "分";
+        }
+
         [Fact]
         public void DZB5_ShowsNewestMinutePresent()
         {
@@ -56,15 +76,22 @@ namespace tests
                 Helpers.Call(frm, "timer_tick");
                 DataGridView grid = Helpers.Field<DataGridView>(frm, "dgv_datas");
                 Assert.Equal("气温=28.1\n风向=180\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
-                Assert.Equal(t.Month + "月" + t.Day + "日 " + (t.Month < 10 && t.Day < 10 ? "  " : "") + t.Hour + "时" + t.Minute + "分", grid.Columns[0].HeaderText);
+                Assert.Equal(header(t), grid.Columns[0].HeaderText);
                 Assert.Equal(System.Drawing.Color.White, grid.BackgroundColor);
+
+                // 后一分钟的数据来了：标题换成新的时间，并且重画
+                frm.Show();
+                dataFile('T', 4, t.AddMinutes(1), "0282");
+                dataFile('W', 6, t.AddMinutes(1), "180034");
+                Assert.True(tickRepaintsHeader(frm, grid));
+                Assert.Equal(header(t.AddMinutes(1)), grid.Columns[0].HeaderText);
 
                 // 最近 16 分钟都没有数据：表格变紫，内容不变
                 dataFile('T', 4, t.AddMinutes(-20), "0281");
                 dataFile('W', 6, t.AddMinutes(-20), "180034");
                 Helpers.Call(frm, "timer_tick");
                 Assert.Equal(System.Drawing.Color.Purple, grid.BackgroundColor);
-                Assert.Equal("气温=28.1\n风向=180\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
+                Assert.Equal("气温=28.2\n风向=180\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
             }
         }
 
@@ -79,6 +106,11 @@ namespace tests
                 DataGridView grid = Helpers.Field<DataGridView>(frm, "dgv_datas");
                 Assert.Equal("气温=21.5\n风向=180\n=南\n风速=0.5\n风级=1\n厂家=示例设备公司\n", rows(grid));
                 Assert.Equal("3月5日   8时7分", grid.Columns[0].HeaderText);
+
+                frm.Show();
+                File.WriteAllText(Path.Combine(dir, "tt.txt"), "2026-03-05 08:08:00\r\n21.6\r\n60\r\n180\r\n.5\r\n1013.2\r\n0.0\r\n10000\r\n");
+                Assert.True(tickRepaintsHeader(frm, grid));
+                Assert.Equal("3月5日   8时8分", grid.Columns[0].HeaderText);
             }
         }
     }
