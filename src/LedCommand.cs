@@ -544,9 +544,9 @@ namespace brirarel
             #endregion
 
             //注意转义是放在crc16校验之后的
-            this.frame(ref str);
             str = str + str_c2 + " ";
             str = str + str_c1 + " ";
+            this.frame(ref str);
 
             //帧尾
             str += "5A";

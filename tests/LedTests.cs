@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
@@ -110,11 +111,31 @@ namespace tests
             TextBox bits = get<TextBox>("tb_16bit");
             LedCommand cmd = new LedCommand();
 
-            MainForm.Do(() => Helpers.Click(led, "btn_sendFakeDatas_Click"));
-            string expected = MainForm.Do(() => cmd.get16bitString2(get<TextBox>("tb_airTemp").Text, get<TextBox>("tb_humility").Text,
-                get<TextBox>("tb_airPressure").Text, Convert.ToDateTime(get<TextBox>("tb_dataTime").Text), get<TextBox>("tb_windDirection").Text,
-                get<TextBox>("tb_windSpeed").Text, get<TextBox>("tb_rainFall").Text, chinese.Text, ""));
-            Assert.Equal(hex(expected), frame());
+            // 这组数据的 CRC 为 A6 0F：A6 要转义，帧中只有帧尾是 5A
+            MainForm.Do(() =>
+            {
+                get<TextBox>("tb_airTemp").Text = "23.3";
+                get<TextBox>("tb_humility").Text = "54";
+                get<TextBox>("tb_airPressure").Text = "1013.2";
+                get<TextBox>("tb_dataTime").Text = "2026-12-14 20:00:28";
+                get<TextBox>("tb_windDirection").Text = "180";
+                get<TextBox>("tb_windSpeed").Text = "2.4";
+                get<TextBox>("tb_rainFall").Text = "0.5";
+                chinese.Text = "明天晴";
+                Helpers.Click(led, "btn_sendFakeDatas_Click");
+            });
+            string sent = frame();
+            Assert.EndsWith(" A6 01 0F 5A", sent);
+            string body = sent.Substring(24, sent.Length - 27) + " ";
+            Assert.DoesNotContain("A5", body);
+            Assert.DoesNotContain("5A", body);
+            cmd.deframe(ref body);
+            byte[] data = cmd.getBytes(body);
+            int crc = cmd.crc16(data.Take(data.Length - 2).ToArray());
+            Assert.Equal(crc & 0xFF, data[data.Length - 2]);
+            Assert.Equal(crc >> 8, data[data.Length - 1]);
+            Assert.Contains("32 33 2E 33", body);
+            Assert.Contains(hex(cmd.chineseTo16bit("明天晴")), hex(body));
 
             // 转16进制、转中文
             MainForm.Do(() => { chinese.Text = "今天晴"; Helpers.Click(led, "btn_chineseTo16bit_Click"); });
