@@ -10,11 +10,11 @@ export MONO_IOMAP=all
 dotnet build stubs/sqlserver/sqlserver.csproj
 dotnet build tests/tests.csproj
 
-# 测试用的 SQL Server 替身：127.0.0.1:14331，每次一个新的数据库文件
-dbfile=$(mktemp -u /tmp/weather-test-XXXXXX.db)
-dotnet stubs/sqlserver/bin/Debug/net10.0/sqlserver.dll 14331 "$dbfile" sql &
+# 测试用的 SQL Server 替身：127.0.0.1:14331，每次一个新的数据库文件（数据库名 weather 取自文件名）
+dbdir=$(mktemp -d /tmp/weather-test-XXXXXX)
+dotnet stubs/sqlserver/bin/Debug/net10.0/sqlserver.dll 14331 "$dbdir/weather.db" sql &
 stub=$!
-trap 'kill $stub 2>/dev/null || true; rm -f "$dbfile"' EXIT
+trap 'kill $stub 2>/dev/null || true; rm -rf "$dbdir"' EXIT
 for i in $(seq 50); do (echo > /dev/tcp/127.0.0.1/14331) 2>/dev/null && break; sleep 0.2; done
 
 out=$(mktemp)

@@ -64,7 +64,9 @@ namespace brirarel
             {
                 Directory.CreateDirectory(dir);
             }
-            StreamWriter sw = new StreamWriter(dir + "\\xtcs.DAT", false);
+            string file = dir + "\\xtcs.DAT";
+            string oldText = File.Exists(file) ? File.ReadAllText(file) : "";
+            StreamWriter sw = new StreamWriter(file, false);
             for (int i = 0; i < dgv_parameters.Rows.Count; i++)
             {
                 string v = valueAt(i);
@@ -76,7 +78,19 @@ namespace brirarel
                 sw.WriteLine(v);
             }
             sw.Close();
-            FrmMain.readParameters();
+            try
+            {
+                FrmMain.readParameters();
+            }
+            catch (Exception)
+            {
+                //读回出错：恢复原来的文件和参数；readParameters 出错时没有关上文件，先让它关上
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                File.WriteAllText(file, oldText);
+                FrmMain.readParameters();
+                throw;
+            }
         }
 
         private void btn_save_Click(object sender, EventArgs e)

@@ -24,6 +24,10 @@ namespace tests
             string shown = Helpers.AnswerMessageBoxes(() => ok = db.Test_database_connect("Data Source=127.0.0.1,14339;User ID=sa;Password=sa;Connect Timeout=2"));
             Assert.False(ok);
             Assert.Contains("SqlException", shown);
+            // 没有的数据库不能登录
+            shown = Helpers.AnswerMessageBoxes(() => ok = db.Test_database_connect(Helpers.Connection.Replace("weather", "nosuchdb")));
+            Assert.False(ok);
+            Assert.Contains("nosuchdb", shown);
             Assert.Equal(Helpers.Connection, db.strDestCnn);
         }
 

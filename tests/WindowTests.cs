@@ -93,6 +93,13 @@ namespace tests
             Assert.Equal("12345", module.XTCS.ledID);
             Assert.Equal(Helpers.Connection, db.strDestCnn);
 
+            // 读回出错：提示失败，文件和参数都是原来的
+            string before = File.ReadAllText(Path.Combine(dir, "config", "xtcs.DAT"));
+            grid.Rows[2].Cells[0].Value = "60x1";
+            Assert.Contains("系统参数保存失败", Helpers.AnswerMessageBoxes(() => Helpers.Click(frm, "btn_save_Click")));
+            Assert.Equal(before, File.ReadAllText(Path.Combine(dir, "config", "xtcs.DAT")));
+            Assert.Equal(6123, module.XTCS.port);
+
             grid.Rows[10].Cells[0].Value = "Data Source=127.0.0.1,14339;User ID=sa;Password=sa;Connect Timeout=2";
             string shown = Helpers.AnswerMessageBoxes(() => Helpers.Click(frm, "btn_test_Click"));
             Assert.Contains("数据库连接失败", shown);
@@ -122,6 +129,10 @@ namespace tests
 
                 Helpers.Click(frm, "btn_add_Click");
                 Assert.Contains("站号不能为空", Helpers.AnswerMessageBoxes(() => Assert.False(frm.saveStations())));
+                string saved = File.ReadAllText(file);
+                grid.Rows[2].Cells[0].Value = "12346";
+                Assert.Contains("重复", Helpers.AnswerMessageBoxes(() => Assert.False(frm.saveStations())));
+                Assert.Equal(saved, File.ReadAllText(file));
                 grid.Rows[2].Cells[0].Value = "12347";
                 grid.Rows[2].Cells[2].Value = "三号站";
                 grid.Rows[2].Cells[3].Value = "1163300";

@@ -1,6 +1,7 @@
 // SQL Server 的替身：一个小的 TDS 服务器，监听 127.0.0.1 上给定的端口，把收到的 T-SQL 改写后交给 SQLite 执行。
 // 用法：dotnet run --project stubs/sqlserver -- <端口> <数据库文件> [sql 脚本目录]
-// 数据库文件是新的时，先执行 sql/ 目录下的建表脚本。
+// 数据库文件是新的时，先执行 sql/ 目录下的建表脚本。数据库只有一个，名字就是数据库文件名（weather.db 为 weather），
+// 登录时指定别的数据库会被拒绝（错误 4060）。
 using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
@@ -11,12 +12,14 @@ using Microsoft.Data.Sqlite;
 class Program
 {
     static SqliteConnection db;
+    public static string DatabaseName;
     static readonly object dbLock = new object();
 
     static void Main(string[] args)
     {
         int port = int.Parse(args[0]);
         string file = args[1];
+        DatabaseName = Path.GetFileNameWithoutExtension(file);
         bool isNew = !File.Exists(file);
         db = new SqliteConnection("Data Source=" + file);
         db.Open();
@@ -344,13 +347,21 @@ class Session
     {
         int requested = BitConverter.ToInt32(p, 8);
         if (requested >= 512 && requested <= 32767) packetSize = requested;
+        // 登录数据包中 Database 的偏移和长度（字符数）在第 68、70 字节
+        string database = Encoding.Unicode.GetString(p, BitConverter.ToUInt16(p, 68), BitConverter.ToUInt16(p, 70) * 2);
+        if (database.Length > 0 && !database.Equals(Program.DatabaseName, StringComparison.OrdinalIgnoreCase))
+        {
+            w.Error("Cannot open database \"" + database + "\" requested by the login. The login failed.", 4060, 11);
+            w.Done(0xFD, 0x02, 0, 0);
+            return;
+        }
         var ack = new Tds();
         ack.Byte(1);
         ack.Bytes(new byte[] { 0x74, 0, 0, 4 });
         ack.BVarchar("Microsoft SQL Server");
         ack.Bytes(new byte[] { 15, 0, 0x07, 0xD0 });
         w.Byte(0xAD); w.UShort((ushort)ack.Length); w.Bytes(ack.ToArray());
-        w.EnvChange(1, "master", "master");
+        w.EnvChange(1, database.Length > 0 ? database : "master", "master");
         var coll = new Tds();
         coll.Byte(7); coll.Byte(5); coll.Bytes(Tds.Collation); coll.Byte(0);
         w.Byte(0xE3); w.UShort((ushort)coll.Length); w.Bytes(coll.ToArray());
@@ -463,10 +474,10 @@ class Tds
         Byte(token); UShort(status); UShort(curCmd); Bytes(BitConverter.GetBytes(count));
     }
 
-    public void Error(string message)
+    public void Error(string message, int number = 50000, byte severity = 16)
     {
         var t = new Tds();
-        t.Int(50000); t.Byte(1); t.Byte(16);
+        t.Int(number); t.Byte(1); t.Byte(severity);
         t.UsVarchar(message); t.BVarchar("sqlserver-stub"); t.BVarchar(""); t.Int(1);
         Byte(0xAA); UShort((ushort)t.Length); Bytes(t.ToArray());
     }
