@@ -602,8 +602,8 @@ namespace brirarel
                 catch (Exception ee)
                 {
                     module.writeLog( " ----- serverSocket.Receive 出错： " + ee.ToString()  );
-                    serverSocket.Shutdown(SocketShutdown.Both); 
-                    serverSocket.Close();
+                    try { serverSocket.Shutdown(SocketShutdown.Both); }
+                    finally { serverSocket.Close(); }
                     return; 
                 }
                 //台站断开了连接
@@ -737,7 +737,8 @@ namespace brirarel
             if (File.Exists(stringPath1))
             {
                 //----将配置文件读取到数组中----
-                StreamReader sr1 = File.OpenText(stringPath1);
+                using (StreamReader sr1 = File.OpenText(stringPath1))
+                {
                 sComFile = sr1.ReadLine();
                 if (sComFile != null)
                 {
@@ -765,7 +766,7 @@ namespace brirarel
                 sComFile = sr1.ReadLine();
                 if (sComFile != null)
                 {
-                    module.XTCS.port = Convert.ToInt16(sComFile);
+                    module.XTCS.port = Convert.ToInt32(sComFile);
                 }
 
 
@@ -896,6 +897,7 @@ namespace brirarel
 
 
                 sr1.Close();
+                }
             }
             else
             {

@@ -318,6 +318,7 @@ namespace brirarel
             da.SelectCommand.Parameters.AddWithValue("@stationID", stationID ?? "");
             DataSet ds = new DataSet("Test");
             da.Fill(ds, "dfdg");
+            cnn.Close();
             Dictionary<string, string> rt = new Dictionary<string, string>();
             // Returns early with an empty dictionary when there is no row.
             if (ds.Tables[0].Rows.Count == 0)
@@ -332,7 +333,6 @@ namespace brirarel
                 // stay unique.
                 rt.Add(dt.Columns[j].ColumnName, dr[j].ToString());
             }
-            cnn.Close();
             cnn = null;
             return rt;
         }
@@ -541,8 +541,8 @@ namespace brirarel
             // they do not disturb the @p numbering.
             cmd.Parameters.AddWithValue("@stationID", Convert.ToString(dt.站号) ?? "");
             cmd.Parameters.AddWithValue("@stationName", Convert.ToString(dt.站名) ?? "");
-            cmd.ExecuteNonQuery();
-            cnn.Close();
+            try { cmd.ExecuteNonQuery(); }
+            finally { cnn.Close(); }
             cnn = null;
         }
 
@@ -603,8 +603,8 @@ namespace brirarel
             int rt = 0;
             if (myReader.Read())
             {
-                // The count is read as text and converted to a 16-bit integer.
-                rt = Convert.ToInt16(myReader["number"].ToString());
+                // The count is read as text and converted to a 32-bit integer.
+                rt = Convert.ToInt32(myReader["number"].ToString());
             }
             myReader.Close();
             cnn.Close();
@@ -640,7 +640,7 @@ namespace brirarel
             int rt = 0;
             if (myReader.Read())
             {
-                rt = Convert.ToInt16(myReader["number"].ToString());
+                rt = Convert.ToInt32(myReader["number"].ToString());
             }
             myReader.Close();
             cnn.Close();
@@ -698,7 +698,7 @@ namespace brirarel
         public static List<DateTime> getDataTimeListMissIn(DateTime fromDatetime, DateTime toDatetime, string stationID, bool 取整点数据)
         {
             // The times present are fetched with the same range, station and whole-hour filter as
-            // the gap search, so both lists cover the same set of candidate minutes.
+            // the gap search, so both lists cover the same set of candidate times.
             List<DateTime> nowHaved = getDataTimeListBetween(fromDatetime, toDatetime, stationID, 取整点数据);
 
 
@@ -706,11 +706,16 @@ namespace brirarel
             DateTime firstDataTime = new DateTime();
             DateTime lastDataTime = new DateTime();
             int count = 0;
-            supplyData.getTimesCount_Minute(fromDatetime, toDatetime, ref firstDataTime, ref lastDataTime, ref count);
-            // The expected minutes run in one-minute steps between the bounds that
-            // getTimesCount_Minute returns through its ref arguments, not between the raw
-            // arguments.
-            for (DateTime timer = firstDataTime; timer <= lastDataTime; timer = timer.AddMinutes(1))
+            // 整点数据按小时，其他按分钟
+            int step = 取整点数据 ? 60 : 1;
+            if (取整点数据)
+                supplyData.getTimesCount_Hour(fromDatetime, toDatetime, ref firstDataTime, ref lastDataTime, ref count);
+            else
+                supplyData.getTimesCount_Minute(fromDatetime, toDatetime, ref firstDataTime, ref lastDataTime, ref count);
+            // The expected times run in steps of one minute (one hour for whole-hour data) between
+            // the bounds that getTimesCount_Minute or getTimesCount_Hour returns through its ref
+            // arguments, not between the raw arguments.
+            for (DateTime timer = firstDataTime; timer <= lastDataTime; timer = timer.AddMinutes(step))
             {
                 // Contains compares DateTime values exactly. A stored time with non-zero seconds
                 // never matches a whole minute, so that minute counts as missing.
@@ -727,7 +732,7 @@ namespace brirarel
             //问题是，should这里面有可能对于一个连续缺少的数据，还致使里面有其他一些不连续的，奇数性缺失的数据。
             //需要把should重新核查，把那些不连续的清理掉。
             List<DateTime> shouldA = new List<DateTime>();
-            // Each missing minute is widened to itself and its two neighbours, so a gap also
+            // Each missing minute (hour) is widened to itself and its two neighbours, so a gap also
             // brings in the present minute just before and just after it. The order of shouldA
             // follows the ascending order of should, and the Contains checks stop overlapping
             // neighbours from being added twice. Example: missing 10:05 and 10:07 give [10:04,
@@ -735,9 +740,9 @@ namespace brirarel
             // run.
             for (int i = 0; i < should.Count; i++)
             {
-                DateTime t1 = should[i].AddMinutes(-1);
+                DateTime t1 = should[i].AddMinutes(-step);
                 DateTime t2 = should[i];
-                DateTime t3 = should[i].AddMinutes(+1);
+                DateTime t3 = should[i].AddMinutes(+step);
 
                 if (!shouldA.Contains(t1))
                 {
@@ -870,6 +875,7 @@ namespace brirarel
                 // ExecuteNonQuery still runs the SELECT, so a missing table or a missing
                 // permission raises an error here.
                 cmd.ExecuteNonQuery();
+                cnn.Close();
                 db.strDestCnn = strConn;
                 return true;
             }
@@ -1682,6 +1688,7 @@ namespace brirarel
             da.SelectCommand.Parameters.AddWithValue("@stationID", stationID ?? "");
             DataSet ds = new DataSet("Test");
             da.Fill(ds, "Station_Common");
+            cnn.Close();
             module.datatype_DZZ3 rt = new module.datatype_DZZ3();
             if (ds.Tables[0].Rows.Count == 0)
             {
@@ -1692,41 +1699,41 @@ namespace brirarel
 
             rt.数据时间 = Convert.ToDateTime(dr["数据时间"].ToString());              //数据时间
             rt.瞬时风向 = Convert.ToInt16(dr["瞬时风向"].ToString());              //瞬时风向
-            rt.瞬时风速1 = Convert.ToSingle(dr["瞬时风速1"].ToString());              //瞬时风速1
+            rt.瞬时风速1 = Convert.ToSingle(dr["瞬时风速"].ToString());              //瞬时风速1
             rt.瞬时风速2 = Convert.ToSingle(dr["瞬时风速2"].ToString());              //瞬时风速2
             rt.二分钟平均风向 = Convert.ToInt16(dr["二分钟平均风向"].ToString());         //二分钟平均风向
-            rt.二分钟平均风速1 = Convert.ToSingle(dr["二分钟平均风速1"].ToString());         //二分钟平均风速1
+            rt.二分钟平均风速1 = Convert.ToSingle(dr["二分钟平均风速"].ToString());         //二分钟平均风速1
             rt.二分钟平均风速2 = Convert.ToSingle(dr["二分钟平均风速2"].ToString());         //二分钟平均风速2
             rt.十分钟平均风向 = Convert.ToInt16(dr["十分钟平均风向"].ToString());         //十分钟平均风向
-            rt.十分钟平均风速1 = Convert.ToSingle(dr["十分钟平均风速1"].ToString());         //十分钟平均风速1
+            rt.十分钟平均风速1 = Convert.ToSingle(dr["十分钟平均风速"].ToString());         //十分钟平均风速1
             rt.十分钟平均风速2 = Convert.ToSingle(dr["十分钟平均风速2"].ToString());         //十分钟平均风速2
-            rt.极大风速1风向 = Convert.ToInt16(dr["极大风速1风向"].ToString());         //极大风速1风向
-            rt.极大风速1 = Convert.ToSingle(dr["极大风速1"].ToString());              //极大风速1
+            rt.极大风速1风向 = Convert.ToInt16(dr["极大风速风向"].ToString());         //极大风速1风向
+            rt.极大风速1 = Convert.ToSingle(dr["极大风速"].ToString());              //极大风速1
             // Time-of-occurrence columns are kept as trimmed text, not parsed into DateTime.
-            rt.极大风速1出现时间 = dr["极大风速1出现时间"].ToString().Trim();               //极大风速1出现时间
+            rt.极大风速1出现时间 = dr["极大风速出现时间"].ToString().Trim();               //极大风速1出现时间
             rt.极大风速2风向 = Convert.ToInt16(dr["极大风速2风向"].ToString());         //极大风速2风向
             rt.极大风速2 = Convert.ToSingle(dr["极大风速2"].ToString());              //极大风速2
             rt.极大风速2出现时间 = dr["极大风速2出现时间"].ToString().Trim();             //极大风速2出现时间
-            rt.最大风速1风向 = Convert.ToInt16(dr["最大风速1风向"].ToString());         //最大风速1风向
-            rt.最大风速1 = Convert.ToSingle(dr["最大风速1"].ToString());              //最大风速1
-            rt.最大风速1出现时间 = dr["最大风速1出现时间"].ToString().Trim();             //最大风速1出现时间
+            rt.最大风速1风向 = Convert.ToInt16(dr["最大风速风向"].ToString());         //最大风速1风向
+            rt.最大风速1 = Convert.ToSingle(dr["最大风速"].ToString());              //最大风速1
+            rt.最大风速1出现时间 = dr["最大风速出现时间"].ToString().Trim();             //最大风速1出现时间
             rt.最大风速2风向 = Convert.ToInt16(dr["最大风速2风向"].ToString());         //最大风速2风向
             rt.最大风速2 = Convert.ToSingle(dr["最大风速2"].ToString());              //最大风速2
             rt.最大风速2出现时间 = dr["最大风速2出现时间"].ToString().Trim();               //最大风速2出现时间
-            rt.气温1 = Convert.ToSingle(dr["气温1"].ToString());              //气温1
-            rt.最高气温1 = Convert.ToSingle(dr["最高气温1"].ToString());          //最高气温1
-            rt.最高气温1出现时间 = dr["最高气温1出现时间"].ToString().Trim();             //最高气温1出现时间
-            rt.最低气温1 = Convert.ToSingle(dr["最低气温1"].ToString());          //最低气温1
-            rt.最低气温1出现时间 = dr["最低气温1出现时间"].ToString().Trim();             //最低气温1出现时间
+            rt.气温1 = Convert.ToSingle(dr["气温"].ToString());              //气温1
+            rt.最高气温1 = Convert.ToSingle(dr["最高气温"].ToString());          //最高气温1
+            rt.最高气温1出现时间 = dr["最高气温出现时间"].ToString().Trim();             //最高气温1出现时间
+            rt.最低气温1 = Convert.ToSingle(dr["最低气温"].ToString());          //最低气温1
+            rt.最低气温1出现时间 = dr["最低气温出现时间"].ToString().Trim();             //最低气温1出现时间
             rt.气温2 = Convert.ToSingle(dr["气温2"].ToString());              //气温2
             rt.最高气温2 = Convert.ToSingle(dr["最高气温2"].ToString());          //最高气温2
             rt.最高气温2出现时间 = dr["最高气温2出现时间"].ToString().Trim();             //最高气温2出现时间
             rt.最低气温2 = Convert.ToSingle(dr["最低气温2"].ToString());          //最低气温2
             rt.最低气温2出现时间 = dr["最低气温2出现时间"].ToString().Trim();             //最低气温2出现时间
-            rt.湿度1 = Convert.ToSingle(dr["湿度1"].ToString());              //湿度1
+            rt.湿度1 = Convert.ToSingle(dr["湿度"].ToString());              //湿度1
             rt.湿度2 = Convert.ToSingle(dr["湿度2"].ToString());              //湿度2
-            rt.最小湿度1 = Convert.ToSingle(dr["最小湿度1"].ToString());          //最小湿度1
-            rt.最小湿度1出现时间 = dr["最小湿度1出现时间"].ToString().Trim();             //最小湿度1出现时间
+            rt.最小湿度1 = Convert.ToSingle(dr["最小湿度"].ToString());          //最小湿度1
+            rt.最小湿度1出现时间 = dr["最小湿度出现时间"].ToString().Trim();             //最小湿度1出现时间
             rt.最小湿度2 = Convert.ToSingle(dr["最小湿度2"].ToString());          //最小湿度2
             rt.最小湿度2出现时间 = dr["最小湿度2出现时间"].ToString().Trim();             //最小湿度2出现时间
             rt.小时雨量 = Convert.ToSingle(dr["小时雨量"].ToString());            //小时雨量
@@ -1775,10 +1782,10 @@ namespace brirarel
             rt.电源电压 = Convert.ToSingle(dr["电源电压"].ToString());           //电源电压
             //备用用途
             rt.气温3 = Convert.ToSingle(dr["气温3"].ToString());              //气温3
-            rt.气温3最大 = Convert.ToSingle(dr["气温3最大"].ToString());          //气温3最大
-            rt.气温3最大时间 = dr["气温3最大时间"].ToString().Trim();                       //气温3最大时间
-            rt.气温3最小 = Convert.ToSingle(dr["气温3最小"].ToString());          //气温3最小
-            rt.气温3最小时间 = dr["气温3最小时间"].ToString().Trim();                       //气温3最小时间
+            rt.气温3最大 = Convert.ToSingle(dr["最高气温3"].ToString());          //气温3最大
+            rt.气温3最大时间 = dr["最高气温3出现时间"].ToString().Trim();                       //气温3最大时间
+            rt.气温3最小 = Convert.ToSingle(dr["最低气温3"].ToString());          //气温3最小
+            rt.气温3最小时间 = dr["最低气温3出现时间"].ToString().Trim();                       //气温3最小时间
             rt.气压 = Convert.ToSingle(dr["气压"].ToString());               //气压
             rt.气压最大 = Convert.ToSingle(dr["气压最大"].ToString());           //气压最大
             rt.气压最大时间 = dr["气压最大时间"].ToString().Trim();                    //气压最大时间
@@ -1824,7 +1831,6 @@ namespace brirarel
             rt.光合有效L3小时曝辐量 = Convert.ToSingle(dr["光合有效L3小时曝辐量"].ToString()); //光合有效L3小时曝辐量
             rt.光合有效L3日曝辐量 = Convert.ToSingle(dr["光合有效L3日曝辐量"].ToString());  //光合有效L3日曝辐量
 
-            cnn.Close();
             cnn = null;
             return rt;
         }

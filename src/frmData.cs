@@ -71,7 +71,8 @@ namespace brirarel
             string filePath = module.FILEPATH.ToString() + "\\config\\xtcs2.DAT";
             if (System.IO.File.Exists(filePath))
             {
-                System.IO.StreamReader sr1 = System.IO.File.OpenText(filePath);
+                using (System.IO.StreamReader sr1 = System.IO.File.OpenText(filePath))
+                {
                 string ssss = sr1.ReadLine();
                 // Lines of 10 characters or fewer are not taken as times, so blank or cut-off
                 // lines leave the picker unchanged.
@@ -95,6 +96,7 @@ namespace brirarel
                     cbo_stationName.Text = ssss;
                 }
                 sr1.Close();
+                }
             }
             else
             {
@@ -439,7 +441,8 @@ namespace brirarel
         private void 补要该时间段ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // These are starting values for the search. Every selected time must fall between
-            // them. With no rows selected, minTime stays later than maxTime.
+            // them. With no rows selected there is nothing to resend.
+            if (dgv_datas.SelectedRows.Count == 0) { return; }
             DateTime minTime = new DateTime(2099, 12, 31);
             DateTime maxTime = new DateTime(2000, 1, 1);
             bool hourSupply = true;
@@ -466,9 +469,13 @@ namespace brirarel
             if (collector.isConnected(cbo_stationID.Text))
             {
                 module.writeLog(" 手工补要：");
+                Text = "补要过程进行中，请稍候......";
                 if (hourSupply)
                 {
-                    collector.按小时补要(cbo_stationID.Text, minTime, maxTime);
+                    if (!collector.按小时补要(cbo_stationID.Text, minTime, maxTime))
+                    {
+                        Text = "补要命令发送失败，请重新发送";
+                    }
                 }
                 else
                 {
@@ -477,7 +484,6 @@ namespace brirarel
                         Text = "补要命令发送失败，请重新发送";
                     }
                 }
-                Text = "补要过程进行中，请稍候......";
             }
             else
             {

@@ -883,7 +883,8 @@ namespace brirarel
         #region 处理与基于电站参数变量相关的公共functions
         public static DateTime GETZdzsJ(int J, DateTime starttime, DateTime endtime)
         {
-            DateTime? ZdzsJ = null;
+            //没有找到时返回 DateTime 的缺省值
+            DateTime? ZdzsJ = new DateTime();
             string FilePath;
             FilePath = Tzcs[J].存盘目录;
 
@@ -904,6 +905,7 @@ namespace brirarel
                         return ZdzsJ.Value;
                     break;
             }
+            ZdzsJ = XH_DateTime;
             return ZdzsJ.Value;
         }
         #endregion
@@ -1296,12 +1298,12 @@ namespace brirarel
         /// <summary>
         /// Inverts the SQY formula. It finds the temperature whose saturation pressure equals r% of
         /// SQY(T). Log(Exp(1)) is 1, so the division leaves the log unchanged. Inputs outside the
-        /// range, or r of 0 or less, give 0.
+        /// range, or r of 0 or less or above 100, give 0.
         /// </summary>
         private static double ld(float r, float T)  //露点温度
         {
             double tls = 0;
-            if (T > -60 && T < 90 && r > 0 && readoneend<100)
+            if (T > -60 && T < 90 && r > 0 && r <= 100)
             {
                 tls = 4277.48 / (19.4311 - Math.Log(r * SQY(T) / 100) / Math.Log(Math.Exp(1))) - 242.74;
             }

@@ -139,7 +139,7 @@ namespace brirarel
                 TimeSpan T1 = dt.Subtract(补要时间点_起始);
 
                 // Progress is the number of slots from the start time to this message's time,
-                // counted inclusively; the increment below adds one more.
+                // counted inclusively, so this message is already in it.
                 if (数据类型 == 1)
                 {
                     补要数量_已经完成 = System.Convert.ToInt16(T1.TotalHours) + 1;
@@ -162,13 +162,14 @@ namespace brirarel
                         module.writeLog(" supplyData.补要数量_空数据 = " + 补要数量_空数据);
                     }
 
-                    补要数量_已经完成 = 补要数量_已经完成 + 1;
                     补要时间点_上一个 = strDT;
                     //单线程下没有必要判重，以后改用多线程时，这里将会成为瓶颈，因为要判重所以需要排队
                     string strshow = "补要过程进行中...当前进行到 " + 补要数量_已经完成 + "/" + 补要数量_需要完成;
                     try
                     {
-                        return strshow;
+                        //最后一个时次也要检验补要动作是否完成
+                        string strFinished = checkFinishedDatas(strDT);
+                        return strFinished.Length > 0 ? strFinished : strshow;
                     }
                     catch (Exception err)
                     {

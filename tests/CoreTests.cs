@@ -75,11 +75,12 @@ namespace tests
             Helpers.NewWorkDir();
             supplyData.getReady(new DateTime(2024, 1, 5, 10, 0, 0), new DateTime(2024, 1, 5, 10, 2, 0), false);
             Assert.Equal(3, supplyData.补要数量_需要完成);
-            // 进度从起点数到该时次（含两端），再加上这一条
-            Assert.Contains("2/3", supplyData.checkThisStringKnowingHowManyDatasHasBeenSupplied("[C12345202401051000"));
+            // 进度从起点数到该时次（含两端）
+            Assert.Contains("1/3", supplyData.checkThisStringKnowingHowManyDatasHasBeenSupplied("[C12345202401051000"));
             Assert.Equal("", supplyData.checkThisStringKnowingHowManyDatasHasBeenSupplied("[C12345202401051000"));
             Assert.Equal("", supplyData.checkFinishedDatas("202401051001"));
-            Assert.Contains("补要过程全部完成", supplyData.checkFinishedDatas("202401051002"));
+            // 最后一个时次是空数据，也结束补要
+            Assert.Contains("共获取 3 条数据，其中：空数据 2 条", supplyData.checkThisStringKnowingHowManyDatasHasBeenSupplied("[C12345202401051002"));
             Assert.False(supplyData.手工补要过程中);
         }
 

@@ -67,6 +67,14 @@ namespace tests
             Assert.Equal("11.5", d["电源电压"]);
             Assert.True(d.ContainsKey("2分钟平均风向"));
             Assert.Empty(db.getNewestDataFromDB_Dictionary("99999"));
+
+            // 按存入时的列名读回整条记录
+            module.datatype_DZZ3 back = db.getNewestDataFromDB("12345");
+            Assert.Equal(t, back.数据时间);
+            Assert.Equal(rec.气温1, back.气温1, 3);
+            Assert.Equal(rec.湿度1, back.湿度1);
+            Assert.Equal(rec.极大风速1, back.极大风速1, 3);
+            Assert.Equal(rec.气温3最大, back.气温3最大, 3);
         }
 
         private void storeAt(params DateTime[] times)
@@ -91,6 +99,8 @@ namespace tests
             Assert.Equal(new[] { h.AddMinutes(58), h.AddMinutes(59), h.AddMinutes(60), h.AddMinutes(61), h.AddMinutes(64) }, list);
             // 10:02、10:03 缺：两头各扩一分钟
             Assert.Equal(new[] { h.AddMinutes(61), h.AddMinutes(64) }, db.getDataTimeListMissIn(h.AddMinutes(58), h.AddMinutes(64), "12345", false));
+            // 整点数据按小时找缺口：12:00、13:00 缺
+            Assert.Equal(new[] { h.AddHours(2), h.AddHours(5) }, db.getDataTimeListMissIn(h.AddHours(1), h.AddHours(4), "12345", true));
 
             DataTable up = db.getDataTableBetween(h.AddMinutes(58), h.AddMinutes(64), "12345", false, false);
             DataTable down = db.getDataTableBetween(h.AddMinutes(58), h.AddMinutes(64), "12345", false, true);
@@ -101,6 +111,11 @@ namespace tests
             DataTable at = db.getDataTableAt(h.AddHours(1), "12345");
             Assert.Equal(1, at.Rows.Count);
             Assert.Equal("一号站", at.Rows[0]["站名"]);
+
+            // 23 天的分钟数据超过 32767 条
+            Helpers.Sql("with recursive n(i) as (select 0 union all select i + 1 from n where i < 33000) " +
+                "insert into minute_ntz2 (站号, 数据时间) select '12346', datetime('2024-02-01', '+' || i || ' minutes') from n");
+            Assert.Equal(33001, db.getDatasCountBetween(new DateTime(2024, 2, 1), new DateTime(2024, 3, 1), "12346", false));
         }
 
         [Fact]

@@ -106,6 +106,11 @@ namespace tests
                     Helpers.Call(f, "补要该时间段ToolStripMenuItem_Click", null, EventArgs.Empty);
                 });
                 Assert.Equal(collector.按小时补要命令(start.AddHours(1), start.AddHours(3)), MainForm.Receive(c));
+
+                // 命令发不出去：标题说发送失败
+                module.Tzcs[0].RemoteEndPoint = "断开的连接";
+                MainForm.Do(() => Helpers.Call(f, "补要该时间段ToolStripMenuItem_Click", null, EventArgs.Empty));
+                Assert.Equal("补要命令发送失败，请重新发送", MainForm.Do(() => f.Text));
                 MainForm.Do(() => f.Close());
             }
         }
