@@ -100,9 +100,9 @@ namespace brirarel
             //将返回的字符串进行十六进制的存储
             for (int i = 0; i < data.Length; i++)
             {
-                // Every byte is followed by a space, which is the token form that fixedLength,
-                // frame and deframe expect.
-                result = result + Convert.ToString(data[i], 16) + " ";
+                // Every byte is two hex digits followed by a space, which is the token form that
+                // fixedLength, frame and deframe expect.
+                result = result + Convert.ToString(data[i], 16).PadLeft(2, '0') + " ";
             }
 
             return result;
@@ -331,13 +331,13 @@ namespace brirarel
         }
 
         /// <summary>
-        /// Fixed width of five tokens: a sign (space when above 0, "2D" otherwise), two integer
+        /// Fixed width of five tokens: a sign (space when 0 or above, "2D" otherwise), two integer
         /// digits, a point and tenths. For example, 23.5 becomes "20 32 33 2E 35 ".
         /// </summary>
         private string getByte31(float dat)
         {
             string[] str = new string[5];
-            if (dat > 0)
+            if (dat >= 0)
                 str[0] = "20 ";
             else
                 str[0] = "2D ";

@@ -28,9 +28,9 @@ namespace brirarel
         /// 当月最后一天
         /// </summary>
         /// <returns></returns>
-        private int LastDayOfThisMonth()
+        private int LastDayOfThisMonth(DateTime dt)
         {
-            DateTime lastday = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddMonths(1).AddDays(-1);
+            DateTime lastday = new DateTime(dt.Year, dt.Month, 1).AddMonths(1).AddDays(-1);
             return lastday.Day; 
         }
         /// <summary>
@@ -41,12 +41,15 @@ namespace brirarel
         private  bool isDigital(string strTemp)
         {
             // A value is numeric if it starts with a digit, or with "-" followed by anything other
-            // than a second "-", so "--" counts as missing.
+            // than a second "-", so "--" counts as missing. An empty value or a lone "-" counts as
+            // missing too.
+            if (strTemp.Length == 0)
+                return false;
             string strTemp1=strTemp.Substring(0, 1);
             if (strTemp1 == "0" || strTemp1 == "1" || strTemp1 == "2" || strTemp1 == "3" || strTemp1 == "4" || strTemp1 == "5" || strTemp1 == "6" || strTemp1 == "7"
                 || strTemp1 == "8" || strTemp1 == "9")
                 return true;
-            else
+            else if (strTemp.Length > 1)
             {
                 string strTemp2 = strTemp.Substring(1,1);
                 if (strTemp1 == "-")
@@ -70,7 +73,7 @@ namespace brirarel
             int MM = dt.Month;
             // From 20:00 on the last day of the month, next month's files are selected. At 31
             // December 21:00, for instance, January of the following year is used.
-            if (dt.Day == this.LastDayOfThisMonth() && dt.Hour >= 20)
+            if (dt.Day == this.LastDayOfThisMonth(dt) && dt.Hour >= 20)
             {
                 yyyy = dt.AddDays(1).Year;
                 MM = dt.AddDays(1).Month;

@@ -43,11 +43,14 @@ namespace brirarel
             op.CopyTo(newFile, true);
             StreamReader reader = System.IO.File.OpenText(newFile);
             Dictionary<string, string> dicNew = new Dictionary<string, string>();
+            DateTime dt;
+            try
+            {
             string str = reader.ReadLine();
             dicNew.Add("时间", str);
             // The first line must parse as a date in the current culture. Otherwise the tick is
             // logged and the grid keeps its previous values.
-            DateTime dt = Convert.ToDateTime(str);
+            dt = Convert.ToDateTime(str);
             //气温 湿度 风向 风速 气压 雨量 能见度
             
              str=reader.ReadLine();
@@ -70,7 +73,11 @@ namespace brirarel
 
             str = reader.ReadLine();
             dicNew.Add("能见度", str);
+            }
+            finally
+            {
             reader.Close();
+            }
                 dgv_datas.BackgroundColor = System.Drawing.Color.White;
                 dgv_datas.ForeColor = System.Drawing.Color.Red;
                 dgv_datas.TopLeftHeaderCell.Value = " 时间";
@@ -162,7 +169,7 @@ namespace brirarel
                 data2dgv_a(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "风级";
                 // The grade is computed from the same speed text shown in the row above.
-                dgv_datas.Rows[rowNumber].Cells[0].Value = getWindGradeBySpeed(Convert.ToSingle(dicNew["风速"]));
+                dgv_datas.Rows[rowNumber].Cells[0].Value = getWindGradeBySpeed(Convert.ToDouble(dicNew["风速"]));
             }
             if (showRain)
             {
@@ -181,7 +188,7 @@ namespace brirarel
         /// These are the upper limits in m/s of the Beaufort scale, extended to grade 17. Each band
         /// includes its upper limit, so 0.2 is grade 0 and 0.21 is grade 1.
         /// </summary>
-        private int getWindGradeBySpeed(float ws)
+        private int getWindGradeBySpeed(double ws)
         {
             int grade = 0;
             if (ws >= 0 && ws <= 0.2)

@@ -26,8 +26,8 @@ namespace brirarel
             toolTip1.IsBalloon = true;
             toolTip1.SetToolTip(tb_weatherStationID, "这里用来填写自动气象站的台站号，以便从数据库中查询该台站的最新气象数据");
 
-            // The accept and receive threads write to tb_showcase directly; with this check off,
-            // WinForms does not throw on those cross-thread calls.
+            // The accept and receive threads write to tb_showcase through showcase(), which hands
+            // the text to the form's thread.
             CheckForIllegalCrossThreadCalls = false;
 
             String[] ss = System.IO.Ports.SerialPort.GetPortNames();
@@ -38,9 +38,9 @@ namespace brirarel
 
 
             cbo_timerInterval.SelectedIndex = cbo_timerInterval.Items.Count > 0 ? 0 : -1;
-            cbo_baudRate.Items.Add("57600");
-            // 57600 is already in the designer list, so this Add creates a second entry and
-            // IndexOf picks the first one.
+            // 57600 is already in the designer list; it is added only when missing.
+            if (!cbo_baudRate.Items.Contains("57600"))
+                cbo_baudRate.Items.Add("57600");
             cbo_baudRate.SelectedIndex = cbo_baudRate.Items.IndexOf("57600");
 
             comm.NewLine = "\r\n";
@@ -204,8 +204,8 @@ namespace brirarel
                 {
                     showcase("         " + DateTime.Now + " 大屏幕连接断开....\r\n\r\n");
                     module.writeLog(" ----- serverSocket.Receive 出错： " + ex.ToString());
-                    serverSocket.Shutdown(System.Net.Sockets.SocketShutdown.Both);
-                    serverSocket.Close();
+                    try { serverSocket.Shutdown(System.Net.Sockets.SocketShutdown.Both); }
+                    finally { serverSocket.Close(); }
                     return;
 
 
@@ -314,7 +314,9 @@ namespace brirarel
             SqlDataAdapter dataAdapter_1 = new SqlDataAdapter(ss, con);
             dataAdapter_1.SelectCommand.Parameters.AddWithValue("@StaId", station_num);
             DataSet dataSet_1 = new DataSet("Test");
-            dataAdapter_1.Fill(dataSet_1, "dfdg");
+            // 查询出错时也关上连接
+            try { dataAdapter_1.Fill(dataSet_1, "dfdg"); }
+            catch { con.Close(); throw; }
 
 
 
@@ -376,7 +378,8 @@ namespace brirarel
   
                 dataAdapter_1 = new SqlDataAdapter(ss, con);
                 dataSet_1 = new DataSet("Test");
-                dataAdapter_1.Fill(dataSet_1, "dfdg");
+                try { dataAdapter_1.Fill(dataSet_1, "dfdg"); }
+                catch { con.Close(); throw; }
 
 
                 if (dataSet_1.Tables[0].Rows.Count == 0)
@@ -447,8 +450,8 @@ namespace brirarel
                 comm.PortName = cbo_portNo.Text;
                 comm.BaudRate = int.Parse(cbo_baudRate.Text);
                 comm.Open();
-                comm.Write(buf.ToArray(), 0, buf.Count);
-                comm.Close();
+                try { comm.Write(buf.ToArray(), 0, buf.Count); }
+                finally { comm.Close(); }
             }
             else if (tc_commMode.SelectedIndex == 1)//基于gprs数据模式
             {

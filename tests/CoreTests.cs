@@ -30,6 +30,8 @@ namespace tests
             Assert.Contains("CA AA B6 C8 3A 20 20 20 20 20 20 20 20 20 20 20 20 35 34 ", body);
             Assert.Contains("C6 F8 D1 B9 3A 20 20 20 20 20 20 20 20 31 30 31 33 2E 32 ", body);
             Assert.Contains(led.chineseTo16bit("测试"), body);
+            // 小于 0x10 的字节（换行）也是两位
+            Assert.Equal("测\r\n试", led.chineseFrom16bit(led.chineseTo16bit("测\r\n试")));
         }
 
         [Fact]

@@ -92,6 +92,12 @@ namespace tests
                 Helpers.Call(frm, "timer_tick");
                 Assert.Equal(System.Drawing.Color.Purple, grid.BackgroundColor);
                 Assert.Equal("气温=28.2\n风向=180\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
+
+                // 风向空着：照样显示这一分钟
+                dataFile('T', 4, t.AddMinutes(2), "0283");
+                dataFile('W', 6, t.AddMinutes(2), "   034");
+                Helpers.Call(frm, "timer_tick");
+                Assert.Equal("气温=28.3\n风向=\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
             }
         }
 
@@ -111,6 +117,13 @@ namespace tests
                 File.WriteAllText(Path.Combine(dir, "tt.txt"), "2026-03-05 08:08:00\r\n21.6\r\n60\r\n180\r\n.5\r\n1013.2\r\n0.0\r\n10000\r\n");
                 Assert.True(tickRepaintsHeader(frm, grid));
                 Assert.Equal("3月5日   8时8分", grid.Columns[0].HeaderText);
+
+                // 一次读坏了的文件不妨碍下一次
+                File.WriteAllText(Path.Combine(dir, "tt.txt"), "坏的时间\r\n");
+                Assert.Throws<System.Reflection.TargetInvocationException>(() => Helpers.Call(frm, "timer_tick"));
+                File.WriteAllText(Path.Combine(dir, "tt.txt"), "2026-03-05 08:09:00\r\n21.6\r\n60\r\n180\r\n.5\r\n1013.2\r\n0.0\r\n10000\r\n");
+                Helpers.Call(frm, "timer_tick");
+                Assert.Equal("3月5日   8时9分", grid.Columns[0].HeaderText);
             }
         }
     }
