@@ -119,7 +119,7 @@ namespace brirarel
             }
             else if (cbo_dataType.Text == "DZZ3_DMRD")
             {
-                tb_string.Text = "DMGD D5118 2017-06-05 16:55 11111111111111000011111000000000000000000000000000000000000000000000000 0000000000000000000 2440 2400 2450 2800 2910 4000 1601 2280 2900 2950 5500 1601 0000 2000 2000 2010 1638 1950 1609";
+                tb_string.Text = "DMRD D5118 2017-06-05 16:55 11111111111111000011111000000000000000000000000000000000000000000000000 0000000000000000000 2440 2400 2450 2800 2910 4000 1601 2280 2900 2950 5500 1601 0000 2000 2000 2010 1638 1950 1609";
             }
             else if (cbo_dataType.Text == "DZZ3_DMOD")
             {
@@ -178,12 +178,19 @@ namespace brirarel
         private void btn_find_Click(object sender, EventArgs e)
         {
             string content = tb_string.Text;
-            // Non-numeric or out-of-range input throws here. Substring throws when start + length
-            // goes past the end of the text.
-            int startIndex = Convert.ToInt16(tb_start.Text);
-            int length = Convert.ToInt16(tb_length.Text);
+            // Non-numeric or out-of-range input, or start + length past the end of the text, is
+            // shown as a message instead of the substring.
+            try
+            {
+                int startIndex = Convert.ToInt16(tb_start.Text);
+                int length = Convert.ToInt16(tb_length.Text);
 
-            MessageBox.Show(content.Substring(startIndex, length));
+                MessageBox.Show(content.Substring(startIndex, length));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
     }
 }

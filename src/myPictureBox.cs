@@ -278,10 +278,10 @@ namespace brirarel
                     }
 
 
-                    //画出多边形的轮廓
-                    e.Graphics.DrawPolygon(onePen, screenPoints);
                     //把这个多边形标记
                     e.Graphics.FillPolygon(oneBrush, screenPoints);
+                    //画出多边形的轮廓，画在填充之上
+                    e.Graphics.DrawPolygon(onePen, screenPoints);
                 }
 
 
@@ -291,7 +291,7 @@ namespace brirarel
             {
                 // Any exception while drawing stations, such as a missing icon file, ends that
                 // drawing silently. Polygons already drawn above stay on screen.
-                Icon ic = new Icon(module.FILEPATH + "\\图标\\robot.ico");//ico图标
+                using (Icon ic = new Icon(module.FILEPATH + "\\图标\\robot.ico"))//ico图标
                 for (int i = 0; i < module.Tznumber; i++)
                 {
                     float gpsX = module.Tzcs[i].longitude;
@@ -321,6 +321,8 @@ namespace brirarel
                         showNumber = showNumber + "(" + module.Tzcs[i].showData + ")";
                     }
                     e.Graphics.DrawString(showNumber, MyFont5, MyBrush5, startPoint5);
+                    MyFont5.Dispose();
+                    MyBrush5.Dispose();
                 }
             }
             catch (Exception)
