@@ -84,7 +84,7 @@ namespace brirarel
             this.台站参数设置ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.查询历史数据ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.LED大屏幕toolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.测试按钮ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.关于ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.调试ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.字符串验证ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tc_pages.SuspendLayout();
@@ -470,7 +470,7 @@ namespace brirarel
             this.btn_clearTB.TabIndex = 27;
             this.btn_clearTB.Text = "清空文本框";
             this.btn_clearTB.UseVisualStyleBackColor = true;
-            this.btn_clearTB.Click += new System.EventHandler(this.btn_readHourData_Click);
+            this.btn_clearTB.Click += new System.EventHandler(this.btn_clearTB_Click);
             // 
             // tb_command
             // 
@@ -599,7 +599,7 @@ namespace brirarel
             this.cbo_stationID.Name = "cbo_stationID";
             this.cbo_stationID.Size = new System.Drawing.Size(71, 24);
             this.cbo_stationID.TabIndex = 47;
-            this.cbo_stationID.SelectedIndexChanged += new System.EventHandler(this.cbo_stationNo_SelectedIndexChanged);
+            this.cbo_stationID.SelectedIndexChanged += new System.EventHandler(this.cbo_stationID_SelectedIndexChanged);
             // 
             // label3
             // 
@@ -665,7 +665,7 @@ namespace brirarel
             this.台站参数设置ToolStripMenuItem,
             this.查询历史数据ToolStripMenuItem,
             this.LED大屏幕toolStripMenuItem,
-            this.测试按钮ToolStripMenuItem,
+            this.关于ToolStripMenuItem,
             this.调试ToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -700,14 +700,14 @@ namespace brirarel
             this.LED大屏幕toolStripMenuItem.Size = new System.Drawing.Size(99, 25);
             this.LED大屏幕toolStripMenuItem.Text = "LED大屏幕";
             this.LED大屏幕toolStripMenuItem.Visible = false;
-            this.LED大屏幕toolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.LED大屏幕toolStripMenuItem.Click += new System.EventHandler(this.LED大屏幕toolStripMenuItem_Click);
             // 
-            // 测试按钮ToolStripMenuItem
+            // 关于ToolStripMenuItem
             // 
-            this.测试按钮ToolStripMenuItem.Name = "测试按钮ToolStripMenuItem";
-            this.测试按钮ToolStripMenuItem.Size = new System.Drawing.Size(54, 25);
-            this.测试按钮ToolStripMenuItem.Text = "关于";
-            this.测试按钮ToolStripMenuItem.Click += new System.EventHandler(this.测试按钮ToolStripMenuItem_Click);
+            this.关于ToolStripMenuItem.Name = "关于ToolStripMenuItem";
+            this.关于ToolStripMenuItem.Size = new System.Drawing.Size(54, 25);
+            this.关于ToolStripMenuItem.Text = "关于";
+            this.关于ToolStripMenuItem.Click += new System.EventHandler(this.关于ToolStripMenuItem_Click);
             // 
             // 调试ToolStripMenuItem
             // 
@@ -800,7 +800,7 @@ namespace brirarel
         private System.Windows.Forms.TextBox tb_dataLost;
         private System.Windows.Forms.TextBox tb_collectorStatus;
         private System.Windows.Forms.TextBox tb_netStatus;
-        private System.Windows.Forms.ToolStripMenuItem 测试按钮ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 关于ToolStripMenuItem;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button btn_enlarge;
         private System.Windows.Forms.Button btn_ensmall;

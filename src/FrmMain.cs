@@ -1228,14 +1228,14 @@ namespace brirarel
                 }
             }
         }
-        private void 测试按钮ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void 关于ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             frmAbout frmShow = new frmAbout();
             frmShow.Show();
 
         }
 
-        private void cbo_stationNo_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbo_stationID_SelectedIndexChanged(object sender, EventArgs e)
         {
             int i = 0;
             for (int f = 0; f < module.Tznumber; f++)
@@ -1303,7 +1303,7 @@ namespace brirarel
             Environment.Exit(0); 
         }
 
-        private void btn_readHourData_Click(object sender, EventArgs e)
+        private void btn_clearTB_Click(object sender, EventArgs e)
         {
             tb_receive.Text = "";
         }
@@ -1436,7 +1436,7 @@ namespace brirarel
         private void FrmMain_Activated(object sender, EventArgs e)
         {
         }
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void LED大屏幕toolStripMenuItem_Click(object sender, EventArgs e)
         {
             Form frm = new frmLED();
             frm.Show();

@@ -174,7 +174,7 @@ namespace tests
                 MainForm.Do(() =>
                 {
                     MainForm.Get<CheckBox>("chB_keepBlank").Checked = false;
-                    Helpers.Click(MainForm.Form, "btn_readHourData_Click");
+                    Helpers.Click(MainForm.Form, "btn_clearTB_Click");
                 });
                 Assert.Equal("", MainForm.Do(() => received.Text.Trim()));
             }
