@@ -198,8 +198,7 @@ namespace brirarel
             if (InvokeRequired) { Invoke(new Action<int>(showDatas_inTable), stationNo); return; }
             dgv_datas.TopLeftHeaderCell.Value = module.Tzcs[stationNo].站名; 
             dgv_datas.Invalidate();
-            Dictionary <string , string > dicSingleStation = new Dictionary<string, string>();
-            dicSingleStation = db.getNewestDataFromDB_Dictionary(module.Tzcs[stationNo].站号);
+            Dictionary<string, string> dicSingleStation = db.getNewestDataFromDB_Dictionary(module.Tzcs[stationNo].站号);
             if (dicSingleStation.Count == 0)
             {
                 dgv_datas.Columns[0].HeaderText = "  最新数据时间:  ----";
@@ -212,25 +211,25 @@ namespace brirarel
                 if (dicSingleStation.Count != (dgv_datas.Rows.Count+3))
                 {
                     dgv_datas.Rows.Clear();
-                    int iii = 0;
+                    int rowIndex = 0;
                     foreach (KeyValuePair<string, string> kvp in dicSingleStation)
                     {
                         if (kvp.Key == "站号" || kvp.Key == "站名" || kvp.Key == "数据时间") { continue; }
 
-                        iii = dgv_datas.Rows.Add();
-                        dgv_datas.Rows[iii].HeaderCell.Value = kvp.Key.Trim();
-                        dgv_datas.Rows[iii].Cells[0].Value = kvp.Value.Trim();
+                        rowIndex = dgv_datas.Rows.Add();
+                        dgv_datas.Rows[rowIndex].HeaderCell.Value = kvp.Key.Trim();
+                        dgv_datas.Rows[rowIndex].Cells[0].Value = kvp.Value.Trim();
                     }
                 }
                 else
                 {
-                    int iii = 0;
+                    int rowIndex = 0;
                     foreach (KeyValuePair<string, string> kvp in dicSingleStation)
                     {
                         if (kvp.Key == "站号" || kvp.Key == "站名" || kvp.Key == "数据时间") { continue; }
-                        dgv_datas.Rows[iii].HeaderCell.Value = kvp.Key.Trim(); //抬头其实可以不用修改
-                        dgv_datas.Rows[iii].Cells[0].Value = kvp.Value.Trim();
-                        iii++;
+                        dgv_datas.Rows[rowIndex].HeaderCell.Value = kvp.Key.Trim(); //抬头其实可以不用修改
+                        dgv_datas.Rows[rowIndex].Cells[0].Value = kvp.Value.Trim();
+                        rowIndex++;
                     }
                 }
             }
@@ -445,7 +444,7 @@ namespace brirarel
                 for (int i = 0; i < module.Tznumber; i++)
                 {
                     //建立台站各自的数据存放位置
-                    string str = module.FILEPATH.ToString() + "\\data\\" + module.Tzcs[i].站号;
+                    string str = module.FILEPATH + "\\data\\" + module.Tzcs[i].站号;
                     if (!File.Exists(str))
                     {
                        Directory.CreateDirectory(str);
@@ -689,12 +688,11 @@ namespace brirarel
                                         int Index = finishedStr.IndexOf("C") + 6;//计算出要截取的开始点
                     if (Index + 12 <= finishedStr.Length)
                     {
-                    string year = finishedStr.Substring(Index, 12);
-                    string str111;
-                    str111 = supplyData.checkFinishedDatas(year);
-                    if (str111.Length > 0)
+                    string strDT = finishedStr.Substring(Index, 12);
+                    string strFinished = supplyData.checkFinishedDatas(strDT);
+                    if (strFinished.Length > 0)
                     {
-                        changeFormText(this, str111);
+                        changeFormText(this, strFinished);
                     }
                     }
                  }
@@ -714,7 +712,7 @@ namespace brirarel
             module.FILEPATH = Directory.GetCurrentDirectory();
 
             string stringPath1;
-            stringPath1 = module.FILEPATH.ToString() + "\\日志文件";
+            stringPath1 = module.FILEPATH + "\\日志文件";
 
             if (!File.Exists(stringPath1))
             {
@@ -733,7 +731,7 @@ namespace brirarel
             string sComFile;
 
             // 当前路径
-            stringPath1 = module.FILEPATH.ToString() + "\\config\\xtcs.DAT";
+            stringPath1 = module.FILEPATH + "\\config\\xtcs.DAT";
             if (File.Exists(stringPath1))
             {
                 //----将配置文件读取到数组中----
@@ -906,7 +904,7 @@ namespace brirarel
             }
 
             //读取场站文件
-            stringPath1 = module.FILEPATH.ToString() + "\\config\\SCWJ.DAT";
+            stringPath1 = module.FILEPATH + "\\config\\SCWJ.DAT";
             if (File.Exists(stringPath1))
             {
                 StreamReader sr2 = File.OpenText(stringPath1);
@@ -932,7 +930,7 @@ namespace brirarel
         {
             string str;
 
-            str = module.FILEPATH.ToString() + "\\config\\nodog.txt";
+            str = module.FILEPATH + "\\config\\nodog.txt";
 
             if (File.Exists(str))
             {
@@ -1121,7 +1119,7 @@ namespace brirarel
                 if (module.getProcessesByName("watchDog").Length == 0)
 			    {
                     p = new Process();
-                    p.StartInfo. FileName = ("watchDog.exe");
+                    p.StartInfo.FileName = "watchDog.exe";
                     p.Start();
                 }
 
