@@ -21,39 +21,39 @@ namespace brirarel
         /// </summary>
         private static String getSqlBySensors(string stationID)
         {
-            module.TZCS_type new_field = new module.TZCS_type();
+            module.TZCS_type tzcs = new module.TZCS_type();
             // Only the first station with a matching number is used. If no station matches,
-            // including when stationID is empty, new_field keeps its default flags and the list
+            // including when stationID is empty, tzcs keeps its default flags and the list
             // has only station number, station name, data time and supply voltage.
             for (int i = 0; i < module.Tznumber; i++)
             {
                 if (module.Tzcs[i].站号 == stationID)
                 {
-                    new_field = module.Tzcs[i];
+                    tzcs = module.Tzcs[i];
                     break;
                 }
             }
 
             String strSQL = "select [站号],[站名],[数据时间],";
-            if (new_field.s风向 == 1)
+            if (tzcs.s风向 == 1)
             {
                 strSQL += "[瞬时风向],";
                 strSQL += "[二分钟平均风向] as [2分钟平均风向] ,";
                 strSQL += "[十分钟平均风向] as [10分钟平均风向] , ";
                 // The extreme and maximum wind direction columns are added only when wind
                 // direction and the matching speed sensor are both enabled.
-                if (new_field.s风速 == 1)
+                if (tzcs.s风速 == 1)
                 {
                     strSQL += "[极大风速风向] as [极大风向] ,";
                     strSQL += "[最大风速风向],";
                 }
-                if (new_field.s风速2 == 1)
+                if (tzcs.s风速2 == 1)
                 {
                     strSQL += "[极大风速2风向],";
                     strSQL += "[最大风速2风向],";
                 }
             }
-            if (new_field.s风速 == 1)
+            if (tzcs.s风速 == 1)
             {
                 strSQL += "[瞬时风速],";
                 strSQL += "[二分钟平均风速] as [2分钟平均风速] ,";
@@ -63,7 +63,7 @@ namespace brirarel
                 strSQL += "[最大风速],";
                 strSQL += "[最大风速出现时间],";
             }
-            if (new_field.s风速2 == 1)
+            if (tzcs.s风速2 == 1)
             {
                 strSQL += "[瞬时风速2],";
                 strSQL += "[二分钟平均风速2] as [2分钟平均风速2] ,";
@@ -73,7 +73,7 @@ namespace brirarel
                 strSQL += "[最大风速2],";
                 strSQL += "[最大风速2出现时间],";
             }
-            if (new_field.s总辐射 == 1)
+            if (tzcs.s总辐射 == 1)
             {
                 strSQL += "[总辐射辐照度] as [总辐射辐照度（W/m2）] ,";
                 strSQL += "[总辐射辐照度最大] as [总辐射最大辐照度（W/m2）] ,";
@@ -82,7 +82,7 @@ namespace brirarel
                 strSQL += "[总辐射日曝辐量] as [总辐射日曝辐量（MJ/m2）], ";
             }
 
-            if (new_field.s二氧化碳 == 1)
+            if (tzcs.s二氧化碳 == 1)
             {
                 strSQL += " [CO2浓度] as [CO2浓度（ppm）],";
                 strSQL += " [最高CO2浓度] as [最高CO2浓度（ppm）],";
@@ -90,11 +90,11 @@ namespace brirarel
                 strSQL += "[最低CO2浓度] as [最低CO2浓度（ppm）],";
                 strSQL += "[最低CO2浓度时间], ";
             }
-            if (new_field.s雨量 == 1)
+            if (tzcs.s雨量 == 1)
             {
                 strSQL += "[小时雨量], ";
             }
-            if (new_field.s气压 == 1)
+            if (tzcs.s气压 == 1)
             {
                 strSQL += "[气压]  as [气压（hPa）],";
                 strSQL += "[气压最大] as [气压最大（hPa）],";
@@ -102,7 +102,7 @@ namespace brirarel
                 strSQL += "[气压最小] as [气压最小（hPa）],";
                 strSQL += "[气压最小时间], ";
             }
-            if (new_field.s光合 == 1)
+            if (tzcs.s光合 == 1)
             {
                 strSQL += "[光合有效辐照度]  as [光合有效辐照度（µmol/(m2·s)）] ,";
                 strSQL += "[光合有效辐照度最大] as [光合有效辐照度最大（µmol/(m2·s)）] ,";
@@ -110,7 +110,7 @@ namespace brirarel
                 strSQL += "[光合有效小时曝辐量] as [光合有效小时曝辐量（mol/m2）] ,";
                 strSQL += "[光合有效日曝辐量] as [光合有效日曝辐量（mol/m2）], ";
             }
-            if (new_field.s光合L1 == 1)
+            if (tzcs.s光合L1 == 1)
             {
                 strSQL += "[光合有效L1] as [光合有效L1（µmol/(m2·s)）],";
                 strSQL += "[光合有效L1最大] as [光合有效L1最大（µmol/(m2·s)）] ,";
@@ -118,7 +118,7 @@ namespace brirarel
                 strSQL += "[光合有效L1小时曝辐量] as [光合有效L1小时曝辐量（mol/m2）] ,";
                 strSQL += "[光合有效L1日曝辐量] as [光合有效L1日曝辐量（mol/m2）], ";
             }
-            if (new_field.s光合L2 == 1)
+            if (tzcs.s光合L2 == 1)
             {
                 strSQL += "[光合有效L2] as [光合有效L2（µmol/(m2·s)）] ,";
                 strSQL += "[光合有效L2最大] as [光合有效L2最大（µmol/(m2·s)）] ,";
@@ -126,7 +126,7 @@ namespace brirarel
                 strSQL += "[光合有效L2小时曝辐量] as [光合有效L2小时曝辐量（mol/m2）],";
                 strSQL += "[光合有效L2日曝辐量] as [光合有效L2日曝辐量（mol/m2）], ";
             }
-            if (new_field.s光合L3 == 1)
+            if (tzcs.s光合L3 == 1)
             {
                 strSQL += "[光合有效L3] as [光合有效L3（µmol/(m2·s)）],";
                 strSQL += "[光合有效L3最大] as [光合有效L3最大（µmol/(m2·s)）] ,";
@@ -135,7 +135,7 @@ namespace brirarel
                 strSQL += "[光合有效L3日曝辐量] as [光合有效L3日曝辐量（mol/m2）], ";
             }
 
-            if (new_field.s气温 == 1)
+            if (tzcs.s气温 == 1)
             {
                 strSQL += "[气温],";
                 strSQL += "[最高气温],";
@@ -143,7 +143,7 @@ namespace brirarel
                 strSQL += "[最低气温],";
                 strSQL += "[最低气温出现时间], ";
             }
-            if (new_field.s气温2 == 1)
+            if (tzcs.s气温2 == 1)
             {
                 strSQL += "[气温2],";
                 strSQL += "[最高气温2],";
@@ -151,7 +151,7 @@ namespace brirarel
                 strSQL += "[最低气温2],";
                 strSQL += "[最低气温2出现时间], ";
             }
-            if (new_field.s气温3 == 1)
+            if (tzcs.s气温3 == 1)
             {
                 strSQL += "[气温3],";
                 strSQL += "[最高气温3],";
@@ -159,7 +159,7 @@ namespace brirarel
                 strSQL += "[最低气温3],";
                 strSQL += "[最低气温3出现时间], ";
             }
-            if (new_field.s气温L1 == 1)
+            if (tzcs.s气温L1 == 1)
             {
                 strSQL += "[气温L1],";
                 strSQL += "[气温L1最大] as [气温L1最高],";
@@ -167,7 +167,7 @@ namespace brirarel
                 strSQL += "[气温L1最小] as [气温L1最低],";
                 strSQL += "[气温L1最小时间] as [气温L1最低时间], ";
             }
-            if (new_field.s气温L2 == 1)
+            if (tzcs.s气温L2 == 1)
             {
                 strSQL += "[气温L2],";
                 strSQL += "[气温L2最大] as [气温L2最高],";
@@ -175,7 +175,7 @@ namespace brirarel
                 strSQL += "[气温L2最小] as [气温L2最低],";
                 strSQL += "[气温L2最小时间] as [气温L2最低时间], ";
             }
-            if (new_field.s气温L3 == 1)
+            if (tzcs.s气温L3 == 1)
             {
                 strSQL += "[气温L3],";
                 strSQL += "[气温L3最大] as [气温L3最高],";
@@ -183,7 +183,7 @@ namespace brirarel
                 strSQL += "[气温L3最小] as [气温L3最低],";
                 strSQL += "[气温L3最小时间] as [气温L3最低时间], ";
             }
-            if (new_field.s表层土壤温度 == 1)
+            if (tzcs.s表层土壤温度 == 1)
             {
                 strSQL += "[表层土壤温度] as [地温1] ,";
                 strSQL += "[最高表层土壤温度] as [最高地温1] ,";
@@ -191,53 +191,53 @@ namespace brirarel
                 strSQL += "[最低表层土壤温度] as [最低地温1] ,";
                 strSQL += "[最低表层土壤温度出现时间] as [最低地温1出现时间] , ";
             }
-            if (new_field.s浅层土壤温度1 == 1)
+            if (tzcs.s浅层土壤温度1 == 1)
             {
                 strSQL += "[浅层土壤温度1] as [地温2] , ";
             }
-            if (new_field.s浅层土壤温度2 == 1)
+            if (tzcs.s浅层土壤温度2 == 1)
             {
                 strSQL += "[浅层土壤温度2] as [地温3] , ";
             }
-            if (new_field.s地温4 == 1)
+            if (tzcs.s地温4 == 1)
             {
                 strSQL += "[地温4],";
             }
-            if (new_field.s地温5 == 1)
+            if (tzcs.s地温5 == 1)
             {
                 strSQL += "[地温5],";
             }
-            if (new_field.s湿度 == 1)
+            if (tzcs.s湿度 == 1)
             {
                 strSQL += "[湿度],";
                 strSQL += "[最小湿度],";
                 strSQL += "[最小湿度出现时间], ";
             }
-            if (new_field.s湿度2 == 1)
+            if (tzcs.s湿度2 == 1)
             {
                 strSQL += "[湿度2],";
                 strSQL += "[最小湿度2],";
                 strSQL += "[最小湿度2出现时间], ";
             }
-            if (new_field.s湿度L1 == 1)
+            if (tzcs.s湿度L1 == 1)
             {
                 strSQL += "[湿度L1],";
                 strSQL += "[湿度L1最小],";
                 strSQL += "[湿度L1最小时间], ";
             }
-            if (new_field.s湿度L2 == 1)
+            if (tzcs.s湿度L2 == 1)
             {
                 strSQL += "[湿度L2],";
                 strSQL += "[湿度L2最小],";
                 strSQL += "[湿度L2最小时间], ";
             }
-            if (new_field.s湿度L3 == 1)
+            if (tzcs.s湿度L3 == 1)
             {
                 strSQL += "[湿度L3],";
                 strSQL += "[湿度L3最小],";
                 strSQL += "[湿度L3最小时间], ";
             }
-            if (new_field.s土壤水分1 == 1)
+            if (tzcs.s土壤水分1 == 1)
             {
                 strSQL += "[体积含水率1],";
                 strSQL += "[重量含水率1],";
@@ -248,7 +248,7 @@ namespace brirarel
                 strSQL += "[小时平均相对湿度1],";
                 strSQL += "[小时平均水分贮存量1],";
             }
-            if (new_field.s土壤水分2 == 1)
+            if (tzcs.s土壤水分2 == 1)
             {
                 strSQL += "[体积含水率2],";
                 strSQL += "[重量含水率2],";
@@ -259,7 +259,7 @@ namespace brirarel
                 strSQL += "[小时平均相对湿度2],";
                 strSQL += "[小时平均水分贮存量2],";
             }
-            if (new_field.s土壤水分3 == 1)
+            if (tzcs.s土壤水分3 == 1)
             {
                 strSQL += "[体积含水率3],";
                 strSQL += "[重量含水率3],";
@@ -270,7 +270,7 @@ namespace brirarel
                 strSQL += "[小时平均相对湿度3],";
                 strSQL += "[小时平均水分贮存量3],";
             }
-            if (new_field.s土壤水分4 == 1)
+            if (tzcs.s土壤水分4 == 1)
             {
                 strSQL += "[体积含水率4],";
                 strSQL += "[重量含水率4],";
@@ -281,7 +281,7 @@ namespace brirarel
                 strSQL += "[小时平均相对湿度4],";
                 strSQL += "[小时平均水分贮存量4],";
             }
-            if (new_field.s土壤水分5 == 1)
+            if (tzcs.s土壤水分5 == 1)
             {
                 strSQL += "[体积含水率5],";
                 strSQL += "[重量含水率5],";
@@ -317,7 +317,7 @@ namespace brirarel
             SqlDataAdapter da = new SqlDataAdapter(strSQL, cnn);
             da.SelectCommand.Parameters.AddWithValue("@stationID", stationID ?? "");
             DataSet ds = new DataSet("Test");
-            da.Fill(ds, "dfdg");
+            da.Fill(ds, "minute_ntz2");
             cnn.Close();
             Dictionary<string, string> rt = new Dictionary<string, string>();
             // Returns early with an empty dictionary when there is no row.
@@ -1486,7 +1486,7 @@ namespace brirarel
             string line;
 
             //读取台站信息
-            file_addr = module.FILEPATH.ToString() + "\\config\\TZCS.DAT";
+            file_addr = module.FILEPATH + "\\config\\TZCS.DAT";
             if (System.IO.File.Exists(file_addr))
             {
                 FileStream fs = new FileStream(file_addr, FileMode.Open, FileAccess.Read);
@@ -1687,7 +1687,7 @@ namespace brirarel
             SqlDataAdapter da = new SqlDataAdapter(strSQL, cnn);
             da.SelectCommand.Parameters.AddWithValue("@stationID", stationID ?? "");
             DataSet ds = new DataSet("Test");
-            da.Fill(ds, "Station_Common");
+            da.Fill(ds, "minute_ntz2");
             cnn.Close();
             module.datatype_DZZ3 rt = new module.datatype_DZZ3();
             if (ds.Tables[0].Rows.Count == 0)
