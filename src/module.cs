@@ -884,13 +884,13 @@ namespace brirarel
         public static DateTime GETZdzsJ(int J, DateTime starttime, DateTime endtime)
         {
             //没有找到时返回 DateTime 的缺省值
-            DateTime? ZdzsJ = new DateTime();
+            DateTime ZdzsJ = new DateTime();
             string FilePath;
             FilePath = Tzcs[J].存盘目录;
 
             if (starttime > endtime)
             {
-                return ZdzsJ.Value;
+                return ZdzsJ;
             }
             DateTime XH_DateTime;
             XH_DateTime = starttime;
@@ -898,15 +898,15 @@ namespace brirarel
             {
                 case "DZZ-3农田小气候自动气象站":
                     if (!File.Exists(FilePath + "\\" + "C" + Tzcs[J].站号 + "-" + XH_DateTime.AddHours(3) + ".txt"))
-                        return ZdzsJ.Value;
+                        return ZdzsJ;
                     break;
                case "DZN1型自动土壤水分观测仪":
                     if (!File.Exists(FilePath + "\\" + "S" + Tzcs[J].站号 + "-" + XH_DateTime.AddHours(3) + ".txt"))
-                        return ZdzsJ.Value;
+                        return ZdzsJ;
                     break;
             }
             ZdzsJ = XH_DateTime;
-            return ZdzsJ.Value;
+            return ZdzsJ;
         }
         #endregion
 
@@ -969,8 +969,6 @@ namespace brirarel
 
             // The timestamp is yyyyMMddHHmmss at offsets 8 to 21.
             dt.数据时间 = new DateTime(Convert.ToInt16(ins.Substring(8, 4)), Convert.ToInt16(ins.Substring(12, 2)), Convert.ToInt16(ins.Substring(14, 2)), Convert.ToInt16(ins.Substring(16, 2)), Convert.ToInt16(ins.Substring(18, 2)), Convert.ToInt16(ins.Substring(20, 2)));
-            DateTime dt_sjsj;
-            dt_sjsj = dt.数据时间;
             dt.瞬时风向 = Convert.ToInt16(ins.Substring(22, 3));                           //C(4) 20+  4  瞬时风向 单位 0
             // Wind speeds are two integer digits plus one tenth digit, so "123" gives 12.3.
             dt.瞬时风速1 = Convert.ToInt16(ins.Substring(25, 2)) + (Convert.ToSingle(ins.Substring(27, 1)) / 10);
@@ -1099,7 +1097,6 @@ namespace brirarel
                 dt.浅层土壤温度2 = -dt.浅层土壤温度2;
 
 
-            int Read_jyw_sensor地温传感器使用编码 = 0;
             for (int i = 0; i <= 4; i++)
             {
                 // Five four-digit current voltages at 401 to 420, followed by five hourly voltages
@@ -1315,8 +1312,6 @@ namespace brirarel
 
         public static SCWJ_set_TYPE SCWJ;
         public static SCWJ_TYPE SCWJSJ;
-        public static int readoneend = 0;
-
         public static XTCS_TYPE XTCS;
 
         public static tzstatus_type[] TZSTATUS = new tzstatus_type[200];
