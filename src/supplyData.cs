@@ -33,8 +33,8 @@ namespace brirarel
             {
                 // Entries are read in pairs (start, end), so the list must have an even count or i
                 // + 1 runs past the end.
-                DateTime dt1 = System.Convert.ToDateTime(timeListMissing[i].ToString());
-                DateTime dt2 = System.Convert.ToDateTime(timeListMissing[i + 1].ToString());
+                DateTime dt1 = timeListMissing[i];
+                DateTime dt2 = timeListMissing[i + 1];
 
                 if (collector.按分钟补要(stationID, dt1, dt2))
                 {
@@ -45,7 +45,7 @@ namespace brirarel
                     int x1 = System.Convert.ToInt16(T1.TotalMinutes);
 
                     //系统休眠		
-                    System.Threading.Thread.Sleep((int)(x1 * 1000));
+                    System.Threading.Thread.Sleep(x1 * 1000);
                     System.Threading.Thread.Sleep(3000);
                 }
             }
@@ -155,7 +155,7 @@ namespace brirarel
                 {
                     // Messages shorter than 30 characters are counted as empty data but still
                     // advance progress.
-                    if ((shortMsgs.Length) < 30)
+                    if (shortMsgs.Length < 30)
                     {
                         module.writeLog(shortMsgs + " ，没有实际数据 ");
                         补要数量_空数据++;
