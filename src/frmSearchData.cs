@@ -68,32 +68,32 @@ namespace brirarel
             }
 
             //---------------------------------------------------------（4）
-            string filePath = module.FILEPATH.ToString() + "\\config\\xtcs2.DAT";
+            string filePath = module.FILEPATH + "\\config\\xtcs2.DAT";
             if (System.IO.File.Exists(filePath))
             {
                 using (System.IO.StreamReader sr1 = System.IO.File.OpenText(filePath))
                 {
-                string ssss = sr1.ReadLine();
+                string line = sr1.ReadLine();
                 // Lines of 10 characters or fewer are not taken as times, so blank or cut-off
                 // lines leave the picker unchanged.
-                if (ssss != null && ssss.Length > 10)
+                if (line != null && line.Length > 10)
                 {
-                    dateTimePicker1.Text = ssss;
+                    dateTimePicker1.Text = line;
                 }
-                ssss = sr1.ReadLine();
-                if (ssss != null && ssss.Length > 10)
+                line = sr1.ReadLine();
+                if (line != null && line.Length > 10)
                 {
-                    dateTimePicker2.Text = ssss;
+                    dateTimePicker2.Text = line;
                 }
-                ssss = sr1.ReadLine();
-                if (ssss != null && ssss.Length > 0)
+                line = sr1.ReadLine();
+                if (line != null && line.Length > 0)
                 {
-                    cbo_stationID.Text = ssss;
+                    cbo_stationID.Text = line;
                 }
-                ssss = sr1.ReadLine();
-                if (ssss != null && ssss.Length > 0)
+                line = sr1.ReadLine();
+                if (line != null && line.Length > 0)
                 {
-                    cbo_stationName.Text = ssss;
+                    cbo_stationName.Text = line;
                 }
                 sr1.Close();
                 }
@@ -144,12 +144,12 @@ namespace brirarel
             // through the picker's Text, which Mono parses with that format.
             string s1 = dateTimePicker1.Value.ToString(dateTimePicker1.CustomFormat) + "\r\n";
             s1 = s1 + dateTimePicker2.Value.ToString(dateTimePicker2.CustomFormat) + "\r\n";
-            s1 = s1 + cbo_stationID.Text.ToString() + "\r\n";
-            s1 = s1 + cbo_stationName.Text.ToString() + "\r\n";
-            string file_path = module.FILEPATH.ToString() + "\\config\\xtcs2.DAT";
-            System.IO.StreamWriter sr = System.IO.File.CreateText(file_path);
-            sr.WriteLine(s1);
-            sr.Close();
+            s1 = s1 + cbo_stationID.Text + "\r\n";
+            s1 = s1 + cbo_stationName.Text + "\r\n";
+            string file_path = module.FILEPATH + "\\config\\xtcs2.DAT";
+            System.IO.StreamWriter sw = System.IO.File.CreateText(file_path);
+            sw.WriteLine(s1);
+            sw.Close();
         }
 
         private void btn_searchMinute_Click(object sender, EventArgs e)
@@ -283,12 +283,10 @@ namespace brirarel
                 toTime2 = fromTime.AddHours(-1);
                 timePlus = -1;
             }
-            int ss = 0;
             // The loop ends only when dTime equals toTime2 exactly. fromTime and toTime must
             // therefore differ by a whole number of hours, or it never stops.
             for (; dTime != toTime2; dTime = dTime.AddHours(timePlus))
             {
-                ss++;
                 // This makes one query per hour in the range, so a 72-hour range means 72 queries.
                 DataTable dtThisTime = db.getDataTableAt(dTime, cbo_stationID.Text);
                 DataRow dr = dt.NewRow();
@@ -351,7 +349,6 @@ namespace brirarel
              || gridview.Rows.Count == 0)
                 return false;
 
-            string path = fileName;
             string strTxt = "";
             //-------------------写标题
             for (int j = 0; j < gridview.Columns.Count; j++)
@@ -384,7 +381,7 @@ namespace brirarel
                 System.IO.Directory.CreateDirectory(filepath);
             }
             // The file is tab-separated text even though it has the .xls extension.
-            string filepath2 = filepath + "\\" + cbo_stationName.Text.ToString() + " 查询结果导出.xls";
+            string filepath2 = filepath + "\\" + cbo_stationName.Text + " 查询结果导出.xls";
             try
             {
                 if (DataTableToTxt(dgv_datas, filepath2))
