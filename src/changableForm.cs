@@ -20,7 +20,7 @@ namespace brirarel
         /// </summary>
         public void recordOriginalXY()
         {
-            this.Resize += new System.EventHandler(this.Form1_Resize);
+            this.Resize += new System.EventHandler(this.changableForm_Resize);
 
             FormOriginalX = this.Width;
             FormOriginalY = this.Height;
@@ -71,10 +71,10 @@ namespace brirarel
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public void Form1_Resize(object sender, EventArgs e)
+        public void changableForm_Resize(object sender, EventArgs e)
         {
-            float newx = ((float)this.Width) / FormOriginalX;
-            float newy = ((float)this.Height) / FormOriginalY;
+            float newx = this.Width / FormOriginalX;
+            float newy = this.Height / FormOriginalY;
             setControls(newx, newy, this);
         }
 
