@@ -296,13 +296,12 @@ namespace brirarel
 
         /// <summary>
         /// The first station whose ID matches decides the result. An unknown ID returns false
-        /// without writing to the log. The 1024-byte buffer is replaced by the encoded bytes, so
-        /// exactly the command length is sent. Any non-ASCII character would go out as '?'.
+        /// without writing to the log. Exactly the encoded command is sent. Any non-ASCII
+        /// character would go out as '?'.
         /// </summary>
         public static Boolean sendCommand(String strCommand, String stationID)  //向台站发送控制命令
         {
-            Byte[] byteMessage = new Byte[1024];
-            byteMessage = Encoding.ASCII.GetBytes(strCommand);  //这里要使用.ASCII
+            Byte[] byteMessage = Encoding.ASCII.GetBytes(strCommand);  //这里要使用.ASCII
 
             for (var i = 0; i < module.Tznumber; i++)
             {
