@@ -82,7 +82,7 @@ namespace brirarel
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.系统参数设置ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.台站参数设置ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.查询历史数据ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.查询及补要ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.LED大屏幕toolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.关于ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.调试ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -663,7 +663,7 @@ namespace brirarel
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.系统参数设置ToolStripMenuItem,
             this.台站参数设置ToolStripMenuItem,
-            this.查询历史数据ToolStripMenuItem,
+            this.查询及补要ToolStripMenuItem,
             this.LED大屏幕toolStripMenuItem,
             this.关于ToolStripMenuItem,
             this.调试ToolStripMenuItem});
@@ -687,12 +687,12 @@ namespace brirarel
             this.台站参数设置ToolStripMenuItem.Text = "台站参数设置(&S)";
             this.台站参数设置ToolStripMenuItem.Click += new System.EventHandler(this.台站参数设置ToolStripMenuItem_Click);
             // 
-            // 查询历史数据ToolStripMenuItem
+            // 查询及补要ToolStripMenuItem
             // 
-            this.查询历史数据ToolStripMenuItem.Name = "查询历史数据ToolStripMenuItem";
-            this.查询历史数据ToolStripMenuItem.Size = new System.Drawing.Size(121, 25);
-            this.查询历史数据ToolStripMenuItem.Text = "查询及补要(&S)";
-            this.查询历史数据ToolStripMenuItem.Click += new System.EventHandler(this.查询及补要ToolStripMenuItem_Click);
+            this.查询及补要ToolStripMenuItem.Name = "查询及补要ToolStripMenuItem";
+            this.查询及补要ToolStripMenuItem.Size = new System.Drawing.Size(121, 25);
+            this.查询及补要ToolStripMenuItem.Text = "查询及补要(&S)";
+            this.查询及补要ToolStripMenuItem.Click += new System.EventHandler(this.查询及补要ToolStripMenuItem_Click);
             // 
             // LED大屏幕toolStripMenuItem
             // 
@@ -770,7 +770,7 @@ namespace brirarel
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem 台站参数设置ToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem 查询历史数据ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 查询及补要ToolStripMenuItem;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
         private System.Windows.Forms.Splitter splitter1;
         private myPictureBox pictureBox1;
