@@ -19,7 +19,7 @@ namespace brirarel
         private string strLedREP = "";
 
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void frmLED_Load(object sender, EventArgs e)
         {
             this .Text  ="发送气象数据到LED大屏幕v" + FrmMain.softVersion;
 
@@ -423,7 +423,7 @@ namespace brirarel
 
                     // Sending only happens after both queries return rows. It reuses the click
                     // handler, which catches and logs its own errors.
-                    btn_sendFakeDatas_Click(sender, e);//自动发送
+                    btn_sendDatas_Click(sender, e);//自动发送
                 }
                 #endregion 
             }
@@ -444,7 +444,7 @@ namespace brirarel
             if (tc_commMode.SelectedIndex == 0)//串口通讯模式
             {
                 // A new port is opened and closed for each command. The field comm set up in
-                // Form1_Load is not used here. Open throws if the port is busy or the name is
+                // frmLED_Load is not used here. Open throws if the port is busy or the name is
                 // empty.
                 System.IO.Ports.SerialPort comm = new System.IO.Ports.SerialPort();
                 comm.PortName = cbo_portNo.Text;
@@ -486,7 +486,7 @@ namespace brirarel
 
         #region 发送气象数据
 
-        private void btn_sendFakeDatas_Click(object sender, EventArgs e)
+        private void btn_sendDatas_Click(object sender, EventArgs e)
         {
             try
             {
@@ -525,7 +525,7 @@ namespace brirarel
 
         
 
-        private void btn_initLedScreen_Click_1(object sender, EventArgs e)
+        private void btn_initLedScreen_Click(object sender, EventArgs e)
         {
 
             LedCommand ledCommand = new LedCommand();
@@ -760,7 +760,7 @@ namespace brirarel
             this.label4 = new System.Windows.Forms.Label();
             this.tb_airTemp = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
-            this.btn_sendFakeDatas = new System.Windows.Forms.Button();
+            this.btn_sendDatas = new System.Windows.Forms.Button();
             this.tc_commMode = new System.Windows.Forms.TabControl();
             this.tp_rs232 = new System.Windows.Forms.TabPage();
             this.cbo_baudRate = new System.Windows.Forms.ComboBox();
@@ -837,7 +837,7 @@ namespace brirarel
             this.btn_initLedScreen.TabIndex = 48;
             this.btn_initLedScreen.Text = "大屏幕初始化";
             this.btn_initLedScreen.UseVisualStyleBackColor = true;
-            this.btn_initLedScreen.Click += new System.EventHandler(this.btn_initLedScreen_Click_1);
+            this.btn_initLedScreen.Click += new System.EventHandler(this.btn_initLedScreen_Click);
             // 
             // tb_windSpeed
             // 
@@ -941,19 +941,19 @@ namespace brirarel
             this.label3.TabIndex = 50;
             this.label3.Text = "气温";
             // 
-            // btn_sendFakeDatas
+            // btn_sendDatas
             // 
-            this.btn_sendFakeDatas.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btn_sendFakeDatas.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btn_sendFakeDatas.Font = new System.Drawing.Font("宋体", 9F);
-            this.btn_sendFakeDatas.ForeColor = System.Drawing.Color.Black;
-            this.btn_sendFakeDatas.Location = new System.Drawing.Point(63, 557);
-            this.btn_sendFakeDatas.Name = "btn_sendFakeDatas";
-            this.btn_sendFakeDatas.Size = new System.Drawing.Size(234, 63);
-            this.btn_sendFakeDatas.TabIndex = 49;
-            this.btn_sendFakeDatas.Text = "发送到大屏幕";
-            this.btn_sendFakeDatas.UseVisualStyleBackColor = true;
-            this.btn_sendFakeDatas.Click += new System.EventHandler(this.btn_sendFakeDatas_Click);
+            this.btn_sendDatas.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btn_sendDatas.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+            this.btn_sendDatas.Font = new System.Drawing.Font("宋体", 9F);
+            this.btn_sendDatas.ForeColor = System.Drawing.Color.Black;
+            this.btn_sendDatas.Location = new System.Drawing.Point(63, 557);
+            this.btn_sendDatas.Name = "btn_sendDatas";
+            this.btn_sendDatas.Size = new System.Drawing.Size(234, 63);
+            this.btn_sendDatas.TabIndex = 49;
+            this.btn_sendDatas.Text = "发送到大屏幕";
+            this.btn_sendDatas.UseVisualStyleBackColor = true;
+            this.btn_sendDatas.Click += new System.EventHandler(this.btn_sendDatas_Click);
             // 
             // tc_commMode
             // 
@@ -1276,10 +1276,10 @@ namespace brirarel
             this.Controls.Add(this.label4);
             this.Controls.Add(this.tb_airTemp);
             this.Controls.Add(this.label3);
-            this.Controls.Add(this.btn_sendFakeDatas);
+            this.Controls.Add(this.btn_sendDatas);
             this.Controls.Add(this.lbl_dbConnection);
             this.Name = "frmLED";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.frmLED_Load);
             this.tc_commMode.ResumeLayout(false);
             this.tp_rs232.ResumeLayout(false);
             this.tp_rs232.PerformLayout();
@@ -1317,7 +1317,7 @@ namespace brirarel
         private Label label4;
         private TextBox tb_airTemp;
         private Label label3;
-        private Button btn_sendFakeDatas;
+        private Button btn_sendDatas;
         private TabControl tc_commMode;
         private TabPage tp_rs232;
         private ComboBox cbo_baudRate;

@@ -122,7 +122,7 @@ namespace tests
                 get<TextBox>("tb_windSpeed").Text = "2.4";
                 get<TextBox>("tb_rainFall").Text = "0.5";
                 chinese.Text = "明天晴";
-                Helpers.Click(led, "btn_sendFakeDatas_Click");
+                Helpers.Click(led, "btn_sendDatas_Click");
             });
             string sent = frame();
             Assert.EndsWith(" A6 01 0F 5A", sent);
@@ -149,7 +149,7 @@ namespace tests
             MainForm.Do(() => { bits.Text = "A5 A5 01 02 03 5A"; Helpers.Click(led, "btn_sendAll_Click"); });
             Assert.Equal("A5 A5 01 02 03 5A", frame());
 
-            MainForm.Do(() => Helpers.Click(led, "btn_initLedScreen_Click_1"));
+            MainForm.Do(() => Helpers.Click(led, "btn_initLedScreen_Click"));
             Assert.EndsWith("BC 7B 5A", frame());
             Assert.EndsWith("7E A4 5A", frame());
 
@@ -170,7 +170,7 @@ namespace tests
         {
             string saved = Helpers.Field<string>(led, "strLedREP");
             typeof(frmLED).GetField("strLedREP", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(led, "");
-            string shown = MainForm.Do(() => Helpers.AnswerMessageBoxes(() => Helpers.Click(led, "btn_sendFakeDatas_Click")));
+            string shown = MainForm.Do(() => Helpers.AnswerMessageBoxes(() => Helpers.Click(led, "btn_sendDatas_Click")));
             Assert.Contains("LED大屏幕尚未连接上", shown);
             typeof(frmLED).GetField("strLedREP", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(led, saved);
         }
