@@ -30,9 +30,9 @@ namespace brirarel
             // the text to the form's thread.
             CheckForIllegalCrossThreadCalls = false;
 
-            String[] ss = System.IO.Ports.SerialPort.GetPortNames();
-            System.Array.Sort(ss);
-            cbo_portNo.Items.AddRange(ss);
+            String[] portNames = System.IO.Ports.SerialPort.GetPortNames();
+            System.Array.Sort(portNames);
+            cbo_portNo.Items.AddRange(portNames);
             cbo_portNo.SelectedIndex = cbo_portNo.Items.Count > 0 ? 0 : -1;
 
 
@@ -109,41 +109,41 @@ namespace brirarel
             }
             System.Net.IPEndPoint point = new System.Net.IPEndPoint(System.Net.IPAddress.Parse(module.localIP), module.XTCS.port);
 
-            System.Net.Sockets.Socket sokectWatch = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork,
+            System.Net.Sockets.Socket socketWatch = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork,
            System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
-            sokectWatch.Bind(point);
+            socketWatch.Bind(point);
 
-            sokectWatch.Listen(10);
+            socketWatch.Listen(10);
             System.Threading.Thread thrWatch = new System.Threading.Thread(AcceptInfo);
             thrWatch.IsBackground = true;
-            thrWatch.Start(sokectWatch);
+            thrWatch.Start(socketWatch);
 
         }
 
         private void AcceptInfo(object o)
         {
-            System.Net.Sockets.Socket sokectWatch = o as System.Net.Sockets.Socket;
+            System.Net.Sockets.Socket socketWatch = o as System.Net.Sockets.Socket;
             while (true)
             {
                 // Accept blocks, so this loop must stay on its own background thread; every
                 // accepted client gets its own receive thread below.
-                System.Net.Sockets.Socket sokectWatch1 = sokectWatch.Accept();
+                System.Net.Sockets.Socket socketConnection = socketWatch.Accept();
                
-                string str = sokectWatch1.RemoteEndPoint.ToString();
+                string str = socketConnection.RemoteEndPoint.ToString();
                 showcase(str + "连接成功！");
                 module.writeLog(DateTime.Now.ToString() + str + "连接成功！");
              
                 // The key is the remote endpoint text, the same form stored in strLedREP, so a
                 // later lookup by strLedREP finds this socket. Add throws on a duplicate key,
                 // which would end the accept loop on this background thread.
-                collector.dicSockets.Add(str, sokectWatch1);
+                collector.dicSockets.Add(str, socketConnection);
 
 
                 try
                 {
-                    System.Threading.Thread thre = new System.Threading.Thread(ReceiveMsg);
-                    thre.IsBackground = true;
-                    thre.Start(sokectWatch1);
+                    System.Threading.Thread thrReceive = new System.Threading.Thread(ReceiveMsg);
+                    thrReceive.IsBackground = true;
+                    thrReceive.Start(socketConnection);
                 }
                 catch (Exception ex)
                 {
@@ -184,7 +184,6 @@ namespace brirarel
 
         private void ReceiveMsging(System.Net.Sockets.Socket serverSocket)
         {
-            System.DateTime now = DateTime.Now;
             while (true)
             {
                 byte[] buffer = new byte[2048];
@@ -250,7 +249,7 @@ namespace brirarel
             if (!db.Test_database_connect(""))
             {
                 db.Database_Connection = 0;
-                lbl_dbConnection.Text = module.XTCS.Database+"数据库无法连接!!！"; ;
+                lbl_dbConnection.Text = module.XTCS.Database+"数据库无法连接!!！";
                 lbl_dbConnection.BackColor = Color.Red;
 
                 string s = DateTime.Now + "  数据库无法正常连接";
@@ -300,22 +299,22 @@ namespace brirarel
                 station_num = tb_weatherStationID.Text;
             else
                 station_num = module.XTCS.ledID;
-            DateTime now = DateTime.Now;//
-            string ss = "";
+            DateTime now = DateTime.Now;
+            string strSQL = "";
 
             // The time is built in whole minutes with no zero padding, e.g. 2017-7-3 6:42:00.
             // Sorting by the absolute difference puts the row closest to now first, whether
             // earlier or later.
-            ss = "select  abs(datediff( second, [FDate],'" + now.Year + "-" + now.Month + "-" + now.Day + " " + now.Hour + ":" + now.Minute + ":00')) as 与当前时间差, [StaId],[StaName],[FDate] as 数据时间 ,[DWDirection] as 风向 ,[DWSpeed] as 风速,[Temperature]  as 气温,[ComHum]  as 湿度,[StaPres]  as 气压,[MinuteRain]  as 雨量 ";
-            ss = ss + "from  [" + module.XTCS.Database + "].[dbo].[Minute_Zdz] where (StaId = @StaId) order by 与当前时间差 ";
+            strSQL = "select  abs(datediff( second, [FDate],'" + now.Year + "-" + now.Month + "-" + now.Day + " " + now.Hour + ":" + now.Minute + ":00')) as 与当前时间差, [StaId],[StaName],[FDate] as 数据时间 ,[DWDirection] as 风向 ,[DWSpeed] as 风速,[Temperature]  as 气温,[ComHum]  as 湿度,[StaPres]  as 气压,[MinuteRain]  as 雨量 ";
+            strSQL = strSQL + "from  [" + module.XTCS.Database + "].[dbo].[Minute_Zdz] where (StaId = @StaId) order by 与当前时间差 ";
 
             SqlConnection con = new SqlConnection(db.strDestCnn);
             con.Open();
-            SqlDataAdapter dataAdapter_1 = new SqlDataAdapter(ss, con);
+            SqlDataAdapter dataAdapter_1 = new SqlDataAdapter(strSQL, con);
             dataAdapter_1.SelectCommand.Parameters.AddWithValue("@StaId", station_num);
             DataSet dataSet_1 = new DataSet("Test");
             // 查询出错时也关上连接
-            try { dataAdapter_1.Fill(dataSet_1, "dfdg"); }
+            try { dataAdapter_1.Fill(dataSet_1, "Minute_Zdz"); }
             catch { con.Close(); throw; }
 
 
@@ -370,15 +369,15 @@ namespace brirarel
                     str_data = "station_id";
                 }
 
-                ss = "select  [" + str_content + "] as 天气预报 ";
-                ss = ss + "from  [" + str_pxqx + "].[dbo].[" + str_news + "] where ";
+                strSQL = "select  [" + str_content + "] as 天气预报 ";
+                strSQL = strSQL + "from  [" + str_pxqx + "].[dbo].[" + str_news + "] where ";
                 // Takes the row or rows whose date column holds the greatest value. Only the first
                 // row is used below.
-                ss = ss + "(" + str_data + " = (select max(" + str_data + ") from [" + str_pxqx + "].[dbo].[" + str_news + "] )) ";
+                strSQL = strSQL + "(" + str_data + " = (select max(" + str_data + ") from [" + str_pxqx + "].[dbo].[" + str_news + "] )) ";
   
-                dataAdapter_1 = new SqlDataAdapter(ss, con);
+                dataAdapter_1 = new SqlDataAdapter(strSQL, con);
                 dataSet_1 = new DataSet("Test");
-                try { dataAdapter_1.Fill(dataSet_1, "dfdg"); }
+                try { dataAdapter_1.Fill(dataSet_1, "news"); }
                 catch { con.Close(); throw; }
 
 
@@ -628,8 +627,8 @@ namespace brirarel
 
            // The value is shown low byte first. For c = 0x1234 the message reads "34 12", the
            // order the fixed frames below use before their final byte.
-           string str_high = ((c >> 8) & 255).ToString("X2").ToUpper();
-           string str_low = (c & 255).ToString("X2").ToUpper();
+           string str_high = ((c >> 8) & 255).ToString("X2");
+           string str_low = (c & 255).ToString("X2");
            MessageBox.Show(str_low + " " + str_high);
 
 
