@@ -471,7 +471,7 @@ namespace brirarel
         }
         #endregion
 
-        public string get16bitString2(string strAirTemp, string strHumility, string strAirPressure, DateTime dataTime, string strWindDirection, string strWindSpeed, string strRainFall, string strNews_chinese, string strNews_16bit="")
+        public string get16bitString2(string strAirTemp, string strHumidity, string strAirPressure, DateTime dataTime, string strWindDirection, string strWindSpeed, string strRainFall, string strNews_chinese, string strNews_16bit="")
         {
             #region 帧格式
             string frame_fix = "A5 A5 A5 A5 A5 A5 A5 A5 ";
@@ -479,7 +479,7 @@ namespace brirarel
             // An empty reading is treated as 0. Text that is not numeric throws FormatException.
             string tempvalue = getByte31(Convert.ToSingle((strAirTemp.Length > 0) ? strAirTemp : "0"));
             string frame = "A1 E6 20 20 CA AA B6 C8 3A 20 20 20 20 20 20 20 20 20 20 20 ";
-            string humidityvalue = getByte3(Convert.ToInt16((strHumility.Length > 0) ? strHumility : "0"));
+            string humidityvalue = getByte3(Convert.ToInt16((strHumidity.Length > 0) ? strHumidity : "0"));
             string frame1 = "25 52 48 20 20 C6 F8 D1 B9 3A 20 20 20 20 20 20 20 20 ";
             string airPressurevalue = getByte41(Convert.ToSingle((strAirPressure.Length > 0) ? strAirPressure : "0"));
             string frame2 = "68 70 61 20 20 B8 BA C0 EB D7 D3 B5 C8 BC B6 3A d3 c5 a3 ac d7 d4 c8 bb d1 f5 b0 c9 20 20 ";

@@ -10,7 +10,7 @@ namespace brirarel
     {
         DirectoryInfo TheFolder = null;
         bool showTemp = true;
-        bool showHumility = false;
+        bool showHumidity = false;
         bool showWind = true;
         bool showRain = false;
         bool showPressure = false;
@@ -115,7 +115,7 @@ namespace brirarel
                     }
                 }
 
-                if (firstLetter == "U" && showHumility)
+                if (firstLetter == "U" && showHumidity)
                 {
                     try
                     {
@@ -271,7 +271,7 @@ namespace brirarel
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "气温";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["气温"];
             }
-            if (showHumility)
+            if (showHumidity)
             {
                 data2dgv_a(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "湿度";

@@ -8,7 +8,7 @@ namespace brirarel
     public class frmDZB5_new : Form
     {
         bool showTemp = true;
-        bool showHumility = false;
+        bool showHumidity = false;
         bool showWind = true;
         bool showRain = false;
         bool showPressure = false;
@@ -93,7 +93,7 @@ namespace brirarel
                 int checkrows = 0;
                 if (showTemp)
                     checkrows++;
-                if (showHumility)
+                if (showHumidity)
                     checkrows++;
                  if (showWind)
                      checkrows += 4;
@@ -140,7 +140,7 @@ namespace brirarel
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "气温";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["气温"];
             }
-            if (showHumility)
+            if (showHumidity)
             {
                 data2dgv_a(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "湿度";

@@ -410,7 +410,7 @@ namespace brirarel
                     con = null;
 
                     tb_airTemp.Text = dict_weather["气温"];
-                    tb_humility.Text = dict_weather["湿度"];
+                    tb_humidity.Text = dict_weather["湿度"];
                     tb_airPressure.Text = dict_weather["气压"];
                     tb_dataTime.Text = dict_weather["数据时间"];
                     tb_windDirection.Text = dict_weather["风向"];
@@ -496,7 +496,7 @@ namespace brirarel
                 // so nothing is sent.
                 string str16bitSource1 = ledCommand.get16bitString2(
                                 tb_airTemp.Text,
-                                tb_humility.Text,
+                                tb_humidity.Text,
                                 tb_airPressure.Text,
                                 Convert.ToDateTime(tb_dataTime.Text)
                                 , tb_windDirection.Text,
@@ -578,7 +578,7 @@ namespace brirarel
 
             string str16bitSource1 = ledCommand.get16bitString2(
                             tb_airTemp.Text,
-                            tb_humility.Text,
+                            tb_humidity.Text,
                             tb_airPressure.Text,
                             Convert.ToDateTime(tb_dataTime.Text)
                             , tb_windDirection.Text,
@@ -755,7 +755,7 @@ namespace brirarel
             this.label5 = new System.Windows.Forms.Label();
             this.tb_airPressure = new System.Windows.Forms.TextBox();
             this.label6 = new System.Windows.Forms.Label();
-            this.tb_humility = new System.Windows.Forms.TextBox();
+            this.tb_humidity = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
             this.tb_airTemp = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
@@ -906,13 +906,13 @@ namespace brirarel
             this.label6.TabIndex = 54;
             this.label6.Text = "气压";
             // 
-            // tb_humility
+            // tb_humidity
             // 
-            this.tb_humility.Location = new System.Drawing.Point(75, 342);
-            this.tb_humility.Name = "tb_humility";
-            this.tb_humility.Size = new System.Drawing.Size(52, 21);
-            this.tb_humility.TabIndex = 53;
-            this.tb_humility.Text = "45";
+            this.tb_humidity.Location = new System.Drawing.Point(75, 342);
+            this.tb_humidity.Name = "tb_humidity";
+            this.tb_humidity.Size = new System.Drawing.Size(52, 21);
+            this.tb_humidity.TabIndex = 53;
+            this.tb_humidity.Text = "45";
             // 
             // label4
             // 
@@ -1271,7 +1271,7 @@ namespace brirarel
             this.Controls.Add(this.label5);
             this.Controls.Add(this.tb_airPressure);
             this.Controls.Add(this.label6);
-            this.Controls.Add(this.tb_humility);
+            this.Controls.Add(this.tb_humidity);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.tb_airTemp);
             this.Controls.Add(this.label3);
@@ -1312,7 +1312,7 @@ namespace brirarel
         private Label label5;
         private TextBox tb_airPressure;
         private Label label6;
-        private TextBox tb_humility;
+        private TextBox tb_humidity;
         private Label label4;
         private TextBox tb_airTemp;
         private Label label3;

@@ -88,7 +88,7 @@ namespace tests
             Helpers.Sql("insert into news values ('旧新闻', @v0)", now.AddDays(-1));
             MainForm.Do(() => Helpers.Call(led, "timer1_Tick", null, EventArgs.Empty));
             Assert.Equal("28.1", MainForm.Do(() => get<TextBox>("tb_airTemp").Text));
-            Assert.Equal("54", MainForm.Do(() => get<TextBox>("tb_humility").Text));
+            Assert.Equal("54", MainForm.Do(() => get<TextBox>("tb_humidity").Text));
             Assert.Equal("180", MainForm.Do(() => get<TextBox>("tb_windDirection").Text));
             Assert.Equal("明天晴", MainForm.Do(() => get<TextBox>("tb_chinese").Text));
             string sent = frame();
@@ -115,7 +115,7 @@ namespace tests
             MainForm.Do(() =>
             {
                 get<TextBox>("tb_airTemp").Text = "23.3";
-                get<TextBox>("tb_humility").Text = "54";
+                get<TextBox>("tb_humidity").Text = "54";
                 get<TextBox>("tb_airPressure").Text = "1013.2";
                 get<TextBox>("tb_dataTime").Text = "2026-12-14 20:00:28";
                 get<TextBox>("tb_windDirection").Text = "180";
