@@ -14,14 +14,14 @@ namespace brirarel
     {
         
         /// <summary>
-        /// Appends strInput MulitiplyNumber times; zero or a negative count returns an empty
+        /// Appends strInput multiplyNumber times; zero or a negative count returns an empty
         /// string.
         /// </summary>
-        public string strMultiply(string strInput, int MulitiplyNumber)
+        public string strMultiply(string strInput, int multiplyNumber)
         {
             string strOutput = "";
 
-            for (int i = 0; i < MulitiplyNumber; i++)
+            for (int i = 0; i < multiplyNumber; i++)
             {
                 strOutput = strOutput + strInput;
             }
@@ -50,8 +50,8 @@ namespace brirarel
             {
                 // Integer division: a gap that is not a multiple of 3 leaves the result short by
                 // the remainder.
-                int dotrNum = (fixedLength - length) / 3;
-                for (int i = 0; i < dotrNum; i++)
+                int padCount = (fixedLength - length) / 3;
+                for (int i = 0; i < padCount; i++)
                 {
                     strOutput += "20 ";
                 }
@@ -207,10 +207,10 @@ namespace brirarel
         /// </summary>
         private int FindNum(float nums, int n)   //查找一个数中某一位上的数字
         {
-            int temp = (Convert.ToInt32(Math.Floor(nums)));
+            int temp = Convert.ToInt32(Math.Floor(nums));
             if (nums < 0)
             {
-                temp = (Convert.ToInt32(Math.Ceiling(nums)));
+                temp = Convert.ToInt32(Math.Ceiling(nums));
             }
             int k = (int)Math.Pow(10, n);
             int value = (temp - (temp / k) * k) * 10 / k;
@@ -434,44 +434,44 @@ namespace brirarel
         /// <summary>
         /// 反转义
         /// </summary>
-        /// <param name="strTest"></param>
-        public void deframe(ref string strTest)
+        /// <param name="strHex"></param>
+        public void deframe(ref string strHex)
         {
             // Each pattern includes the trailing space, so only whole tokens match and the last
             // byte must also end with a space. The "A6 02" and "5B 02" patterns are undone before
             // the "01" patterns, which reverses the order used in frame.
-            strTest = stringReplace(strTest, "A6 02 ", "A5 ");
-            strTest = stringReplace(strTest, "A6 01 ", "A6 ");
-            strTest = stringReplace(strTest, "5B 02 ", "5A ");
-            strTest = stringReplace(strTest, "5B 01 ", "5B ");
+            strHex = stringReplace(strHex, "A6 02 ", "A5 ");
+            strHex = stringReplace(strHex, "A6 01 ", "A6 ");
+            strHex = stringReplace(strHex, "5B 02 ", "5A ");
+            strHex = stringReplace(strHex, "5B 01 ", "5B ");
 
-            strTest = stringReplace(strTest, "a6 02 ", "a5 ");
-            strTest = stringReplace(strTest, "a6 01 ", "a6 ");
-            strTest = stringReplace(strTest, "5b 02 ", "5a ");
-            strTest = stringReplace(strTest, "5b 01 ", "5b ");
+            strHex = stringReplace(strHex, "a6 02 ", "a5 ");
+            strHex = stringReplace(strHex, "a6 01 ", "a6 ");
+            strHex = stringReplace(strHex, "5b 02 ", "5a ");
+            strHex = stringReplace(strHex, "5b 01 ", "5b ");
         }
 
         /// <summary>
         /// 转义
         /// </summary>
-        /// <param name="strTest"></param>
-        void frame(ref string strTest)
+        /// <param name="strHex"></param>
+        void frame(ref string strHex)
         {
             // A6 must be escaped before A5, and 5B before 5A. Otherwise the A6 and 5B inserted as
             // escape bytes would be escaped a second time.
-            strTest = stringReplace(strTest, "A6 ", "A6 01 ");
-            strTest = stringReplace(strTest, "A5 ", "A6 02 ");
-            strTest = stringReplace(strTest, "5B ", "5B 01 ");
-            strTest = stringReplace(strTest, "5A ", "5B 02 ");
+            strHex = stringReplace(strHex, "A6 ", "A6 01 ");
+            strHex = stringReplace(strHex, "A5 ", "A6 02 ");
+            strHex = stringReplace(strHex, "5B ", "5B 01 ");
+            strHex = stringReplace(strHex, "5A ", "5B 02 ");
 
-            strTest = stringReplace(strTest, "a6 ", "a6 01 ");
-            strTest = stringReplace(strTest, "a5 ", "a6 02 ");
-            strTest = stringReplace(strTest, "5b ", "5b 01 ");
-            strTest = stringReplace(strTest, "5a ", "5b 02 ");
+            strHex = stringReplace(strHex, "a6 ", "a6 01 ");
+            strHex = stringReplace(strHex, "a5 ", "a6 02 ");
+            strHex = stringReplace(strHex, "5b ", "5b 01 ");
+            strHex = stringReplace(strHex, "5a ", "5b 02 ");
         }
         #endregion
 
-        public string get16bitString2(string strAirTemp, string strHumidity, string strAirPressure, DateTime dataTime, string strWindDirection, string strWindSpeed, string strRainFall, string strNews_chinese, string strNews_16bit="")
+        public string get16bitString(string strAirTemp, string strHumidity, string strAirPressure, DateTime dataTime, string strWindDirection, string strWindSpeed, string strRainFall, string strNews_chinese, string strNews_16bit="")
         {
             #region 帧格式
             string frame_fix = "A5 A5 A5 A5 A5 A5 A5 A5 ";
@@ -496,7 +496,7 @@ namespace brirarel
             string secondvalue = getByte2(dataTime.Second);
             string frame8 = "C3 EB 20 20 20 20 20 20 CE E4 20 B9 A6 01 20 C9 BD 20 C6 F8 20 CF F3 20 D5 BE 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 20 C9 FA CC AC BC E0 B2 E2 D5 BE CA B5 BF F6 D0 C5 CF A2 20 20 20 20 B7 E7 CF F2 3A 20 20 20 20 20 20 20 20 20 20 20 20 ";
             string WD_Number = getByte3(Convert.ToInt16((strWindDirection.Length > 0) ? strWindDirection : "0"));
-            string tmframeA1 = "A1 E3 20 20 B7 E7 CB D9 3A 20 20 20 20 20 20 20 20 20 20 ";
+            string frameA1 = "A1 E3 20 20 B7 E7 CB D9 3A 20 20 20 20 20 20 20 20 20 20 ";
             string WS_Number = getByte21(Convert.ToSingle((strWindSpeed.Length > 0) ? strWindSpeed : "0"));
             string frameA2 = "6D 2F 73 20 20 D3 EA C1 BF 3A 20 20 20 20 20 20 20 20 20 20 20 ";
             float prevalue = Convert.ToSingle((strRainFall.Length > 0) ? strRainFall : "0");
@@ -528,7 +528,7 @@ namespace brirarel
             // so the offsets of everything after it do not change.
             string str = frame_head + tempvalue + frame + humidityvalue + frame1 + airPressurevalue +
                         frame2 + yearvalue + frame3 + monthvalue + frame4 + datevalue + frame5 +
-                        hourvalue + frame6 + minutevalue + frame7 + secondvalue + frame8 + WD_Number + tmframeA1 +
+                        hourvalue + frame6 + minutevalue + frame7 + secondvalue + frame8 + WD_Number + frameA1 +
                         WS_Number + frameA2 + preString + frameA3 + yearvalue1 + frame9 + monthvalue1 + frame10 +
                         datevalue1 + frame11 + hourvalue1 + frame12 + minutevalue1 + frame13 + secondvalue1 + 
                          frameA5 + frame14 + frameA4;
@@ -539,8 +539,8 @@ namespace brirarel
             #region 得到crc16数据
             byte[] data = this.getBytes(str);
             int crc = this.crc16(data);
-            string str_c1 = ((crc >> 8) & 0xFF).ToString("X2").ToUpper();
-            string str_c2 = ((crc) & 0xFF).ToString("X2").ToUpper();
+            string str_c1 = ((crc >> 8) & 0xFF).ToString("X2");
+            string str_c2 = (crc & 0xFF).ToString("X2");
             #endregion
 
             //注意转义是放在crc16校验之后的

@@ -494,7 +494,7 @@ namespace brirarel
 
                 // Convert.ToDateTime throws on text that is not a date; the catch below only logs,
                 // so nothing is sent.
-                string str16bitSource1 = ledCommand.get16bitString2(
+                string str16bitSource1 = ledCommand.get16bitString(
                                 tb_airTemp.Text,
                                 tb_humidity.Text,
                                 tb_airPressure.Text,
@@ -576,7 +576,7 @@ namespace brirarel
             LedCommand ledCommand = new LedCommand();
             #region get16bitString
 
-            string str16bitSource1 = ledCommand.get16bitString2(
+            string str16bitSource1 = ledCommand.get16bitString(
                             tb_airTemp.Text,
                             tb_humidity.Text,
                             tb_airPressure.Text,

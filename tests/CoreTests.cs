@@ -12,7 +12,7 @@ namespace tests
         public void LedFrame_EscapesBodyAndCarriesCrcOfRawBytes()
         {
             LedCommand led = new LedCommand();
-            string frame = led.get16bitString2("28.1", "54", "1013.2", new DateTime(2024, 1, 5, 9, 8, 7), "180", "2.4", "0.5", "测试");
+            string frame = led.get16bitString("28.1", "54", "1013.2", new DateTime(2024, 1, 5, 9, 8, 7), "180", "2.4", "0.5", "测试");
 
             Assert.StartsWith("A5 A5 A5 A5 A5 A5 A5 A5 ", frame);
             Assert.EndsWith(" 5A", frame);
