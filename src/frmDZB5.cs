@@ -82,16 +82,16 @@ namespace brirarel
             FileInfo[] fis = TheFolder.GetFiles();
             foreach (FileInfo fi in fis)
             {
-                string fileName = fi.Name.ToString();
+                string fileName = fi.Name;
                 string firstLetter = fileName.Substring(0, 1);
                 // The check is case-sensitive, so the lowercase "test.txt" copy made below is
                 // never taken as data.
                 if (firstLetter != "W" && firstLetter != "T" && firstLetter != "P" && firstLetter != "R" && firstLetter != "U")
                     continue;
-                string[] namesecond = fileName.Split('.');
+                string[] nameParts = fileName.Split('.');
                 //对于文件名进行数据筛选
-                if (namesecond[1].Substring(0, 3) != yyyy.ToString().Substring(1, 3) ||
-                    Convert.ToInt16(namesecond[0].Substring(namesecond[0].Length - 2, 2)) != MM)
+                if (nameParts[1].Substring(0, 3) != yyyy.ToString().Substring(1, 3) ||
+                    Convert.ToInt16(nameParts[0].Substring(nameParts[0].Length - 2, 2)) != MM)
                     continue;
                 // getData always reads this copy, never the source file, and each matching file
                 // overwrites it in turn.
@@ -247,7 +247,7 @@ namespace brirarel
             
         }
 
-        private void data2dgv_a(bool modifyDGV, ref int j)
+        private void data2dgv_nextRow(bool modifyDGV, ref int j)
         {
             // When rebuilding, this adds a row. Otherwise it walks the existing rows from index 0,
             // since j starts at -1, so the blocks in data2dgv must keep the order in which rows
@@ -267,40 +267,40 @@ namespace brirarel
             int rowNumber = -1;
             if (showTemp)
             {
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "气温";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["气温"];
             }
             if (showHumidity)
             {
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "湿度";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["湿度"];
             }
             if (showPressure)
             {
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "气压";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["气压"];
             }
             if (showWind)
             {
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "风向";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["风向"];
 
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "风速";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["风速"];
             }
             if (showRain)
             {
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "雨量";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["雨量"];
             }
 
-            data2dgv_a(modifyDGV, ref rowNumber);
+            data2dgv_nextRow(modifyDGV, ref rowNumber);
             dgv_datas.Rows[rowNumber].HeaderCell.Value = "厂家";
             dgv_datas.Rows[rowNumber].Cells[0].Value = "示例设备公司";
 
@@ -322,7 +322,7 @@ namespace brirarel
             }
 
             // Data files are looked for in the working directory.
-            TheFolder = new DirectoryInfo(Environment.CurrentDirectory.ToString());
+            TheFolder = new DirectoryInfo(Environment.CurrentDirectory);
             dgv_datas.RowHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dgv_datas.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dgv_datas.RowsDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -369,32 +369,30 @@ namespace brirarel
                 while (alldata != null)
                 {
                     alldata = TheStreamReader.ReadLine();
-                    int daytest = 0;
-                    int hourtest = 0;
-                    daytest = Convert.ToInt16(alldata.Substring(0, 2));
-                    hourtest = Convert.ToInt16(alldata.Substring(2, 2));
+                    int recordDay = Convert.ToInt16(alldata.Substring(0, 2));
+                    int recordHour = Convert.ToInt16(alldata.Substring(2, 2));
                     //判断时间是否正确
-                    if (daytest == day && hourtest == hour)
+                    if (recordDay == day && recordHour == hour)
                     {
-                        int MinuteType = dt.Minute;
-                        if (MinuteType == 0)
-                            MinuteType = 60;
-                        int leng = 0;
+                        int minuteSlot = dt.Minute;
+                        if (minuteSlot == 0)
+                            minuteSlot = 60;
+                        int width = 0;
                         if (dataType == 'W')
-                            leng = 6;
+                            width = 6;
                         else if (dataType == 'T' || dataType == 'P')
-                            leng = 4;
+                            width = 4;
                         else if (dataType == 'R' || dataType == 'U')
-                            leng = 2;
+                            width = 2;
                         // Each record line holds 2 digits of day and 2 of hour, then 60
                         // fixed-width slots: 6 characters for W (3 for direction, 3 for speed), 4
                         // for T and P, and 2 for R and U. Temperature at minute 30 starts at 4 +
                         // 29 × 4 = 120.
-                        int TempStart = 4 + (MinuteType - 1) * leng;
+                        int valueStart = 4 + (minuteSlot - 1) * width;
                         string str = "";
                         if (dataType == 'T')
                         {
-                            str = alldata.Substring(TempStart, 4);
+                            str = alldata.Substring(valueStart, 4);
                             module.writeLog("数据：" + str);
                           //气温
                             str = Convert.ToString(Convert.ToSingle(str) / 10.0f).Trim();
@@ -403,18 +401,18 @@ namespace brirarel
                         else if (dataType == 'U')
                         {
                             //采用2位的数据  %%表示为100%
-                            if (alldata.Substring(TempStart, 2) == "%%")
+                            if (alldata.Substring(valueStart, 2) == "%%")
                                 str = "100";
                             else
-                                str = alldata.Substring(TempStart, 2).Trim();
+                                str = alldata.Substring(valueStart, 2).Trim();
                         }
                             
                         else if (dataType == 'W')
                         {
-                            string WindDi = alldata.Substring(TempStart, 3).Trim();
+                            string WindDi = alldata.Substring(valueStart, 3).Trim();
                             // Speed is also in tenths, so "034" becomes 3.4; the direction is kept
                             // as its raw 3 characters.
-                            string WindSp = Convert.ToString(Convert.ToSingle(alldata.Substring(TempStart + 3, 3)) / 10.0f).Trim();
+                            string WindSp = Convert.ToString(Convert.ToSingle(alldata.Substring(valueStart + 3, 3)) / 10.0f).Trim();
                             str =WindDi+ 
                               "," + WindSp;
                             module.writeLog("数据：" + str);
@@ -422,13 +420,13 @@ namespace brirarel
 
                         else if (dataType == 'R')
                         {
-                            str = alldata.Substring(TempStart, 2);
+                            str = alldata.Substring(valueStart, 2);
                             // Rain is in tenths within 2 characters, so "12" shows as 1.2.
                             str = Convert.ToString(Convert.ToSingle(str) / 10.0f).Trim();
                         }
 
                         else if (dataType == 'P')
-                            str = alldata.Substring(TempStart, 4).Trim();
+                            str = alldata.Substring(valueStart, 4).Trim();
                         TheFileStream.Close();
                         TheStreamReader.Close();
                         return str;
