@@ -38,9 +38,9 @@ namespace brirarel
         {
             // tt.txt is read from the working directory through a copy, temp.txt, which is
             // overwritten on every tick.
-            FileInfo op = new FileInfo("tt.txt");
+            FileInfo ttFile = new FileInfo("tt.txt");
             string newFile = "temp.txt";
-            op.CopyTo(newFile, true);
+            ttFile.CopyTo(newFile, true);
             StreamReader reader = System.IO.File.OpenText(newFile);
             Dictionary<string, string> dicNew = new Dictionary<string, string>();
             DateTime dt;
@@ -102,8 +102,8 @@ namespace brirarel
                 if (showPressure)
                     checkrows++;
                 // The trailing 厂家 row is left out of the comparison.
-                int Rows= dgv_datas.Rows.Count - 1;
-                if (checkrows != Rows)
+                int dataRows = dgv_datas.Rows.Count - 1;
+                if (checkrows != dataRows)
                 {
                     dgv_datas.Rows.Clear();
                     data2dgv(dicNew, true);
@@ -119,7 +119,7 @@ namespace brirarel
         /// When rebuilding, this adds a row. Otherwise it steps through the existing rows from
         /// index 0, so data2dgv must keep the same block order on every call.
         /// </summary>
-        private void data2dgv_a(bool modifyDGV, ref int j)
+        private void data2dgv_nextRow(bool modifyDGV, ref int j)
         {
             if (modifyDGV)
                 j = dgv_datas.Rows.Add();
@@ -136,49 +136,49 @@ namespace brirarel
             int rowNumber = -1;
             if (showTemp)
             {
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "气温";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["气温"];
             }
             if (showHumidity)
             {
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "湿度";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["湿度"];
             }
             if (showPressure)
             {
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "气压";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["气压"];
             }
             if (showWind)
             {
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "风向";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["风向"];
-                                data2dgv_a(modifyDGV, ref rowNumber);
+                                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 // The heading is blank because the compass name belongs to the 风向 row above it.
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "";
                 // The direction must be whole-number text; a decimal value throws.
                 dgv_datas.Rows[rowNumber].Cells[0].Value = getDirectionByDegree(Convert.ToInt16(dicNew["风向"]));
 
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "风速";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["风速"];
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "风级";
                 // The grade is computed from the same speed text shown in the row above.
                 dgv_datas.Rows[rowNumber].Cells[0].Value = getWindGradeBySpeed(Convert.ToDouble(dicNew["风速"]));
             }
             if (showRain)
             {
-                data2dgv_a(modifyDGV, ref rowNumber);
+                data2dgv_nextRow(modifyDGV, ref rowNumber);
                 dgv_datas.Rows[rowNumber].HeaderCell.Value = "雨量";
                 dgv_datas.Rows[rowNumber].Cells[0].Value = dicNew["雨量"];
             }
 
-            data2dgv_a(modifyDGV, ref rowNumber);
+            data2dgv_nextRow(modifyDGV, ref rowNumber);
             dgv_datas.Rows[rowNumber].HeaderCell.Value = "厂家";
             dgv_datas.Rows[rowNumber].Cells[0].Value = "示例设备公司";
 
@@ -302,7 +302,7 @@ namespace brirarel
             }
             return wd;
         }
-        private void frmDZB5_Load(object sender, EventArgs e)
+        private void frmDZB5_new_Load(object sender, EventArgs e)
         {
             this.Text = "DZB5数据显示v" + FrmMain.softVersion;
             try
@@ -392,7 +392,7 @@ namespace brirarel
             this.MinimizeBox = false;
             this.Name = "frmDZB5_new";
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.frmDZB5_Load);
+            this.Load += new System.EventHandler(this.frmDZB5_new_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgv_datas)).EndInit();
             this.ResumeLayout(false);
 

@@ -107,7 +107,7 @@ namespace tests
             File.WriteAllText(Path.Combine(dir, "tt.txt"), "2026-03-05 08:07:00\r\n21.5\r\n60\r\n180\r\n.5\r\n1013.2\r\n0.0\r\n10000\r\n");
             using (frmDZB5_new frm = new frmDZB5_new())
             {
-                Helpers.Call(frm, "frmDZB5_Load", frm, EventArgs.Empty);
+                Helpers.Call(frm, "frmDZB5_new_Load", frm, EventArgs.Empty);
                 Helpers.Call(frm, "timer_tick");
                 DataGridView grid = Helpers.Field<DataGridView>(frm, "dgv_datas");
                 Assert.Equal("气温=21.5\n风向=180\n=南\n风速=0.5\n风级=1\n厂家=示例设备公司\n", rows(grid));
