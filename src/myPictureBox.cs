@@ -41,10 +41,10 @@ namespace brirarel
             : base()
         {
 
-            this.Paint += new PaintEventHandler(pictureBox1_Paint);
-            this.MouseDown += new MouseEventHandler(pictureBox1_MouseDown);
-            this.MouseUp += new MouseEventHandler(pictureBox1_MouseUp);
-            this.MouseWheel += new MouseEventHandler(pictureBox1_MouseWheel);
+            this.Paint += new PaintEventHandler(myPictureBox_Paint);
+            this.MouseDown += new MouseEventHandler(myPictureBox_MouseDown);
+            this.MouseUp += new MouseEventHandler(myPictureBox_MouseUp);
+            this.MouseWheel += new MouseEventHandler(myPictureBox_MouseWheel);
       
         }
         public static void openShpFile(String  fileString, PictureBox pictureBox)
@@ -116,9 +116,9 @@ namespace brirarel
                 Polygon_shape p = new Polygon_shape();
                 p.Parts = new ArrayList();
                 p.Points = new ArrayList();
-                UInt32 int1 = reader.ReadUInt32();  //记录号
+                UInt32 recordNumber = reader.ReadUInt32();  //记录号
                 int contentLength = reader.ReadInt32();  // 长度
-                int ShapeType = reader.ReadInt32();
+                int recordShapeType = reader.ReadInt32();
                 p.Box1 = reader.ReadDouble();
                 p.Box2 = reader.ReadDouble();
                 p.Box3 = reader.ReadDouble();
@@ -128,8 +128,7 @@ namespace brirarel
                 // Each part value is the index in Points where that ring starts.
                 for (int i = 0; i < p.NumParts; i++)
                 {
-                    int part = 0;
-                    part = reader.ReadInt32();
+                    int part = reader.ReadInt32();
                     p.Parts.Add(part);
                 }
                 for (int i = 0; i < p.NumPoints; i++)
@@ -188,13 +187,8 @@ namespace brirarel
         }
 
         
-        private void pictureBox1_MouseDown(object sender, MouseEventArgs e)
+        private void myPictureBox_MouseDown(object sender, MouseEventArgs e)
         {
-            PointF Point = new PointF();
-
-            Point.X = e.X;
-            Point.Y = e.Y;
-
             //记录下鼠标的坐标
             if (e.Button == MouseButtons.Left)
             {
@@ -203,7 +197,7 @@ namespace brirarel
                 leftFlag = true;
             }
         }
-        private void pictureBox1_MouseUp(object sender, MouseEventArgs e)
+        private void myPictureBox_MouseUp(object sender, MouseEventArgs e)
         {
             if (leftFlag == true)
             {
@@ -219,7 +213,7 @@ namespace brirarel
             }
 
         }
-        private void pictureBox1_MouseWheel(Object sender, MouseEventArgs e)  //成功接收到鼠标在控件上的事件
+        private void myPictureBox_MouseWheel(Object sender, MouseEventArgs e)  //成功接收到鼠标在控件上的事件
         {
 
             if (e.Delta > 0)
@@ -237,7 +231,7 @@ namespace brirarel
             Refresh();
         }
 
-        private void pictureBox1_Paint(object sender, PaintEventArgs e)
+        private void myPictureBox_Paint(object sender, PaintEventArgs e)
         {
             PictureBox_Paint(e, myPictureBox.linePen, myPictureBox.blueBrush);
         }
@@ -291,7 +285,7 @@ namespace brirarel
             {
                 // Any exception while drawing stations, such as a missing icon file, ends that
                 // drawing silently. Polygons already drawn above stay on screen.
-                using (Icon ic = new Icon(module.FILEPATH + "\\图标\\robot.ico"))//ico图标
+                using (Icon icon = new Icon(module.FILEPATH + "\\图标\\robot.ico"))//ico图标
                 for (int i = 0; i < module.Tznumber; i++)
                 {
                     float gpsX = module.Tzcs[i].longitude;
@@ -303,26 +297,26 @@ namespace brirarel
                     int screenY = (int)(myPictureBox.shpToBorderY + (gpsY - myPictureBox.ymin) * myPictureBox.factorY - iconHeight / 2);   //myShpToBorderX 是图形为了居中或其他原因左右移动的象素值
 
 
-                    Rectangle rInfo = new Rectangle(screenX, screenY, iconWidth, iconHeight);
+                    Rectangle iconRect = new Rectangle(screenX, screenY, iconWidth, iconHeight);
 
-                    e.Graphics.DrawIcon(ic, rInfo);
-                    System.Drawing.Font MyFont5 = new System.Drawing.Font("宋体", 10, FontStyle.Regular);
-                    System.Drawing.Brush MyBrush5 = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
-                    System.Drawing.PointF startPoint5 = new System.Drawing.PointF();
+                    e.Graphics.DrawIcon(icon, iconRect);
+                    System.Drawing.Font font = new System.Drawing.Font("宋体", 10, FontStyle.Regular);
+                    System.Drawing.Brush brush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
+                    System.Drawing.PointF startPoint = new System.Drawing.PointF();
                     // The label starts 10 pixels right of the icon's left edge, level with its
                     // top.
-                    startPoint5.X = screenX + 10;
-                    startPoint5.Y = screenY;//在合适位置
+                    startPoint.X = screenX + 10;
+                    startPoint.Y = screenY;//在合适位置
 
-                    String showNumber = module.Tzcs[i].站名;
+                    String showText = module.Tzcs[i].站名;
                     // Readings are shown as "name(data)" only when showData is non-empty.
                     if (module.Tzcs[i].showData != "")
                     {
-                        showNumber = showNumber + "(" + module.Tzcs[i].showData + ")";
+                        showText = showText + "(" + module.Tzcs[i].showData + ")";
                     }
-                    e.Graphics.DrawString(showNumber, MyFont5, MyBrush5, startPoint5);
-                    MyFont5.Dispose();
-                    MyBrush5.Dispose();
+                    e.Graphics.DrawString(showText, font, brush, startPoint);
+                    font.Dispose();
+                    brush.Dispose();
                 }
             }
             catch (Exception)
