@@ -19,7 +19,7 @@ namespace brirarel
         {
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             this.tb_string = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btn_parse = new System.Windows.Forms.Button();
             this.dgv_datas = new System.Windows.Forms.DataGridView();
             this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.cbo_dataType = new System.Windows.Forms.ComboBox();
@@ -41,15 +41,15 @@ namespace brirarel
             this.tb_string.Size = new System.Drawing.Size(454, 464);
             this.tb_string.TabIndex = 0;
             // 
-            // button1
+            // btn_parse
             // 
-            this.button1.Location = new System.Drawing.Point(522, 132);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(112, 71);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "数据解析";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btn_parse.Location = new System.Drawing.Point(522, 132);
+            this.btn_parse.Name = "btn_parse";
+            this.btn_parse.Size = new System.Drawing.Size(112, 71);
+            this.btn_parse.TabIndex = 1;
+            this.btn_parse.Text = "数据解析";
+            this.btn_parse.UseVisualStyleBackColor = true;
+            this.btn_parse.Click += new System.EventHandler(this.btn_parse_Click);
             // 
             // dgv_datas
             // 
@@ -155,7 +155,7 @@ namespace brirarel
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.cbo_dataType);
             this.Controls.Add(this.dgv_datas);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btn_parse);
             this.Controls.Add(this.tb_string);
             this.Name = "frmStringVerify";
             this.Text = "字符串验证";
@@ -171,7 +171,7 @@ namespace brirarel
         #endregion
 
         private System.Windows.Forms.TextBox tb_string;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btn_parse;
         private System.Windows.Forms.DataGridView dgv_datas;
         private System.Windows.Forms.DataGridViewTextBoxColumn Column1;
         private System.Windows.Forms.ComboBox cbo_dataType;

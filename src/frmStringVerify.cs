@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using brirarel.dataProtocol;
-using brirarel;
 
 namespace brirarel
 {
@@ -15,7 +14,7 @@ namespace brirarel
             InitializeComponent();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btn_parse_Click(object sender, EventArgs e)
         {
             Dictionary<string, string> dictDatas = new Dictionary<string, string>();
             // 添加多线协议数据类
@@ -41,7 +40,7 @@ namespace brirarel
             }
             else if (cbo_dataType.Text == "DSD25_小时")
             {
-                dictDatas = DSD25.getHourData(tb_string.Text); ;
+                dictDatas = DSD25.getHourData(tb_string.Text);
             }
             else if (cbo_dataType.Text == "DZZ2_分钟")
             {
@@ -54,7 +53,6 @@ namespace brirarel
             else if (cbo_dataType.Text == "公路交通站RWIS")
             {
                 listRWIS = dataProtocol_RWIS.getDatas(tb_string.Text);
-                int i = 1;
                 foreach(dataType_RWIS rwis in listRWIS)
                 {
                     string strValue = rwis.key;
@@ -77,8 +75,6 @@ namespace brirarel
                     
                     // Add throws ArgumentException when two entries share a fullName.
                     dictDatas.Add(rwis.fullName, strValue);
-
-                    i++;
                 }
             }
 
@@ -152,7 +148,7 @@ namespace brirarel
             Dgv_datas_setup();
         }
 
-        // 设置 Dgv_list 控件格式
+        // 设置 dgv_datas 控件格式
         private void Dgv_datas_setup()
         {
             // 行默认的单元内文字格式

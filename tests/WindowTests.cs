@@ -15,7 +15,7 @@ namespace tests
                 Helpers.Field<ComboBox>(frm, "cbo_dataType").SelectedItem = dataType;
                 TextBox box = Helpers.Field<TextBox>(frm, "tb_string");
                 if (change != null) { box.Text = change(box.Text); }
-                Helpers.Click(frm, "button1_Click");
+                Helpers.Click(frm, "btn_parse_Click");
                 string rows = "";
                 foreach (DataGridViewRow r in Helpers.Field<DataGridView>(frm, "dgv_datas").Rows)
                 {
