@@ -550,8 +550,8 @@ namespace brirarel
                 //调用socket的Accept方法，监听客户端的连接请求
                 Socket serverSocket = tempSocket.Accept();
                 //加入dicSocket集合 
-                string strip = serverSocket.RemoteEndPoint.ToString();
-                collector.dicSockets.Add(strip, serverSocket);
+                string strRemoteEndPoint = serverSocket.RemoteEndPoint.ToString();
+                collector.dicSockets.Add(strRemoteEndPoint, serverSocket);
                 Thread tt = new Thread(ReceiveMsg);
                 //标识设置为后台线程
                 tt.IsBackground = true;
@@ -586,8 +586,6 @@ namespace brirarel
 
         private void ReceiveMsging(Socket serverSocket)
         {
-            DateTime LastReceiveTime = System.DateTime.Now;
-
             while (true)
             {
                 byte[] byteArr = new byte[2048];
