@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -40,17 +41,27 @@ namespace tests
             Directory.SetCurrentDirectory(Dir);
 
             FrmMain frm = null;
+            Exception failed = null;
             ManualResetEvent shown = new ManualResetEvent(false);
             Thread ui = new Thread(() =>
             {
-                frm = new FrmMain();
-                frm.Shown += delegate { shown.Set(); };
-                Application.Run(frm);
+                try
+                {
+                    frm = new FrmMain();
+                    frm.Shown += delegate { shown.Set(); };
+                    Application.Run(frm);
+                }
+                catch (Exception e)
+                {
+                    failed = e;
+                    shown.Set();
+                }
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
             shown.WaitOne();
+            if (failed != null) { throw failed; }
             Form = frm;
             StartTitle = Do(() => Form.Text);
         }
@@ -84,6 +95,24 @@ namespace tests
             db.Database_Connection = 1;
             Helpers.Sql("delete from minute_ntz2");
             Do(() => Form.loadTzStatus());
+        }
+
+        /// <summary>
+        /// 今天的日志文件。读的时候拿着程序写日志用的锁：Mono 下文件被读着时追加会遇到共享冲突，
+        /// 接收线程因此出错退出
+        /// </summary>
+        public static string ReadLog()
+        {
+            ReaderWriterLockSlim logLock = (ReaderWriterLockSlim)typeof(module).GetField("LogWriteLock", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            logLock.EnterReadLock();
+            try
+            {
+                return File.ReadAllText(Path.Combine(Dir, "日志文件", "LOG-" + DateTime.Now.ToString("yyyyMMdd") + ".TXT"));
+            }
+            finally
+            {
+                logLock.ExitReadLock();
+            }
         }
 
         public static void WaitFor(Func<bool> condition)

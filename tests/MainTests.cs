@@ -23,8 +23,7 @@ namespace tests
             DataGridView status = MainForm.Get<DataGridView>("dgv_status");
             Assert.Equal(2, MainForm.Do(() => status.Rows.Count));
             Assert.Equal("二号站", MainForm.Do(() => status.Rows[1].Cells[0].Value));
-            string log = File.ReadAllText(Path.Combine(MainForm.Dir, "日志文件", "LOG-" + DateTime.Now.ToString("yyyyMMdd") + ".TXT"));
-            Assert.Contains("系统启动正常", log);
+            Assert.Contains("系统启动正常", MainForm.ReadLog());
             // 地图：台站落在图框之内
             PointF p = myPictureBox.aGetPointFromGPS(module.Tzcs[0].longitude, module.Tzcs[0].latitude);
             Assert.InRange(p.X, 0, 458);
@@ -46,8 +45,7 @@ namespace tests
                 MainForm.Send(c, MainForm.RealTime(t));
                 MainForm.WaitFor(() => db.getDatasCountAt(t, "12345") == 1);
                 Assert.True(File.Exists(Path.Combine(MainForm.Dir, "data", "12345", "12345 - " + DateTime.Now.ToString("yyyyMMdd") + ".txt")));
-                string logFile = Path.Combine(MainForm.Dir, "日志文件", "LOG-" + DateTime.Now.ToString("yyyyMMdd") + ".TXT");
-                Func<int> repeated = () => File.ReadAllText(logFile).Split(new[] { "该数据在数据库中已经存在" }, StringSplitOptions.None).Length;
+                Func<int> repeated = () => MainForm.ReadLog().Split(new[] { "该数据在数据库中已经存在" }, StringSplitOptions.None).Length;
                 int before = repeated();
                 MainForm.Send(c, MainForm.RealTime(t));
                 MainForm.WaitFor(() => repeated() > before);
