@@ -19,7 +19,8 @@ for i in $(seq 50); do (echo > /dev/tcp/127.0.0.1/14331) 2>/dev/null && break; s
 
 out=$(mktemp)
 set +e
-xvfb-run -a dotnet test tests/tests.csproj --no-build | tee "$out"
+# -noreset：最后一个 X 客户断开时 Xvfb 不重置，否则紧接着的连接会遇到“Could not open display”
+xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test tests/tests.csproj --no-build | tee "$out"
 rc=${PIPESTATUS[0]}
 set -e
 sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' "$out" | tail -1
