@@ -159,18 +159,21 @@ namespace tests
         [Fact]
         public void ChangableForm_RescalesFromOriginal()
         {
-            using (changableForm frm = new changableForm())
+            Helpers.OnUi(() =>
             {
-                frm.Width = 800; frm.Height = 600;
-                Button b = new Button { Width = 120, Height = 30, Left = 8, Top = 40 };
-                frm.Controls.Add(b);
-                frm.recordOriginalXY();
-                frm.Width = 1000;
-                frm.Width = 1000;
-                Assert.Equal(150, b.Width);
-                Assert.Equal(10, b.Left);
-                Assert.Equal(30, b.Height);
-            }
+                using (changableForm frm = new changableForm())
+                {
+                    frm.Width = 800; frm.Height = 600;
+                    Button b = new Button { Width = 120, Height = 30, Left = 8, Top = 40 };
+                    frm.Controls.Add(b);
+                    frm.recordOriginalXY();
+                    frm.Width = 1000;
+                    frm.Width = 1000;
+                    Assert.Equal(150, b.Width);
+                    Assert.Equal(10, b.Left);
+                    Assert.Equal(30, b.Height);
+                }
+            });
         }
     }
 }

@@ -70,61 +70,67 @@ namespace tests
             t = new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, 0);
             dataFile('T', 4, t, "0281");
             dataFile('W', 6, t, "180034");
-            using (frmDZB5 frm = new frmDZB5())
+            Helpers.OnUi(() =>
             {
-                Helpers.Call(frm, "frmDZB5_Load", frm, EventArgs.Empty);
-                Helpers.Call(frm, "timer_tick");
-                DataGridView grid = Helpers.Field<DataGridView>(frm, "dgv_datas");
-                Assert.Equal("气温=28.1\n风向=180\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
-                Assert.Equal(header(t), grid.Columns[0].HeaderText);
-                Assert.Equal(System.Drawing.Color.White, grid.BackgroundColor);
+                using (frmDZB5 frm = new frmDZB5())
+                {
+                    Helpers.Call(frm, "frmDZB5_Load", frm, EventArgs.Empty);
+                    Helpers.Call(frm, "timer_tick");
+                    DataGridView grid = Helpers.Field<DataGridView>(frm, "dgv_datas");
+                    Assert.Equal("气温=28.1\n风向=180\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
+                    Assert.Equal(header(t), grid.Columns[0].HeaderText);
+                    Assert.Equal(System.Drawing.Color.White, grid.BackgroundColor);
 
-                // 后一分钟的数据来了：标题换成新的时间，并且重画
-                frm.Show();
-                dataFile('T', 4, t.AddMinutes(1), "0282");
-                dataFile('W', 6, t.AddMinutes(1), "180034");
-                Assert.True(tickRepaintsHeader(frm, grid));
-                Assert.Equal(header(t.AddMinutes(1)), grid.Columns[0].HeaderText);
+                    // 后一分钟的数据来了：标题换成新的时间，并且重画
+                    frm.Show();
+                    dataFile('T', 4, t.AddMinutes(1), "0282");
+                    dataFile('W', 6, t.AddMinutes(1), "180034");
+                    Assert.True(tickRepaintsHeader(frm, grid));
+                    Assert.Equal(header(t.AddMinutes(1)), grid.Columns[0].HeaderText);
 
-                // 最近 16 分钟都没有数据：表格变紫，内容不变
-                dataFile('T', 4, t.AddMinutes(-20), "0281");
-                dataFile('W', 6, t.AddMinutes(-20), "180034");
-                Helpers.Call(frm, "timer_tick");
-                Assert.Equal(System.Drawing.Color.Purple, grid.BackgroundColor);
-                Assert.Equal("气温=28.2\n风向=180\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
+                    // 最近 16 分钟都没有数据：表格变紫，内容不变
+                    dataFile('T', 4, t.AddMinutes(-20), "0281");
+                    dataFile('W', 6, t.AddMinutes(-20), "180034");
+                    Helpers.Call(frm, "timer_tick");
+                    Assert.Equal(System.Drawing.Color.Purple, grid.BackgroundColor);
+                    Assert.Equal("气温=28.2\n风向=180\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
 
-                // 风向空着：照样显示这一分钟
-                dataFile('T', 4, t.AddMinutes(2), "0283");
-                dataFile('W', 6, t.AddMinutes(2), "   034");
-                Helpers.Call(frm, "timer_tick");
-                Assert.Equal("气温=28.3\n风向=\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
-            }
+                    // 风向空着：照样显示这一分钟
+                    dataFile('T', 4, t.AddMinutes(2), "0283");
+                    dataFile('W', 6, t.AddMinutes(2), "   034");
+                    Helpers.Call(frm, "timer_tick");
+                    Assert.Equal("气温=28.3\n风向=\n风速=3.4\n厂家=示例设备公司\n", rows(grid));
+                }
+            });
         }
 
         [Fact]
         public void DZB5New_ShowsTtFile()
         {
             File.WriteAllText(Path.Combine(dir, "tt.txt"), "2026-03-05 08:07:00\r\n21.5\r\n60\r\n180\r\n.5\r\n1013.2\r\n0.0\r\n10000\r\n");
-            using (frmDZB5_new frm = new frmDZB5_new())
+            Helpers.OnUi(() =>
             {
-                Helpers.Call(frm, "frmDZB5_new_Load", frm, EventArgs.Empty);
-                Helpers.Call(frm, "timer_tick");
-                DataGridView grid = Helpers.Field<DataGridView>(frm, "dgv_datas");
-                Assert.Equal("气温=21.5\n风向=180\n=南\n风速=0.5\n风级=1\n厂家=示例设备公司\n", rows(grid));
-                Assert.Equal("3月5日   8时7分", grid.Columns[0].HeaderText);
+                using (frmDZB5_new frm = new frmDZB5_new())
+                {
+                    Helpers.Call(frm, "frmDZB5_new_Load", frm, EventArgs.Empty);
+                    Helpers.Call(frm, "timer_tick");
+                    DataGridView grid = Helpers.Field<DataGridView>(frm, "dgv_datas");
+                    Assert.Equal("气温=21.5\n风向=180\n=南\n风速=0.5\n风级=1\n厂家=示例设备公司\n", rows(grid));
+                    Assert.Equal("3月5日   8时7分", grid.Columns[0].HeaderText);
 
-                frm.Show();
-                File.WriteAllText(Path.Combine(dir, "tt.txt"), "2026-03-05 08:08:00\r\n21.6\r\n60\r\n180\r\n.5\r\n1013.2\r\n0.0\r\n10000\r\n");
-                Assert.True(tickRepaintsHeader(frm, grid));
-                Assert.Equal("3月5日   8时8分", grid.Columns[0].HeaderText);
+                    frm.Show();
+                    File.WriteAllText(Path.Combine(dir, "tt.txt"), "2026-03-05 08:08:00\r\n21.6\r\n60\r\n180\r\n.5\r\n1013.2\r\n0.0\r\n10000\r\n");
+                    Assert.True(tickRepaintsHeader(frm, grid));
+                    Assert.Equal("3月5日   8时8分", grid.Columns[0].HeaderText);
 
-                // 一次读坏了的文件不妨碍下一次
-                File.WriteAllText(Path.Combine(dir, "tt.txt"), "坏的时间\r\n");
-                Assert.Throws<System.Reflection.TargetInvocationException>(() => Helpers.Call(frm, "timer_tick"));
-                File.WriteAllText(Path.Combine(dir, "tt.txt"), "2026-03-05 08:09:00\r\n21.6\r\n60\r\n180\r\n.5\r\n1013.2\r\n0.0\r\n10000\r\n");
-                Helpers.Call(frm, "timer_tick");
-                Assert.Equal("3月5日   8时9分", grid.Columns[0].HeaderText);
-            }
+                    // 一次读坏了的文件不妨碍下一次
+                    File.WriteAllText(Path.Combine(dir, "tt.txt"), "坏的时间\r\n");
+                    Assert.Throws<System.Reflection.TargetInvocationException>(() => Helpers.Call(frm, "timer_tick"));
+                    File.WriteAllText(Path.Combine(dir, "tt.txt"), "2026-03-05 08:09:00\r\n21.6\r\n60\r\n180\r\n.5\r\n1013.2\r\n0.0\r\n10000\r\n");
+                    Helpers.Call(frm, "timer_tick");
+                    Assert.Equal("3月5日   8时9分", grid.Columns[0].HeaderText);
+                }
+            });
         }
     }
 }

@@ -106,6 +106,20 @@ namespace tests
             return m.Invoke(o is Type ? null : o, args);
         }
 
+        /// <summary>
+        /// 窗体上的事放到主窗体的界面线程上做（主窗体还没启动时没有别的界面线程，就在本线程做）：
+        /// Mono 下两个线程同时动窗体会弄坏内存
+        /// </summary>
+        public static T OnUi<T>(Func<T> f)
+        {
+            return MainForm.Form == null ? f() : MainForm.Do(f);
+        }
+
+        public static void OnUi(Action a)
+        {
+            OnUi(() => { a(); return 0; });
+        }
+
         public static void Click(Form frm, string handler)
         {
             Call(frm, handler, frm, EventArgs.Empty);
@@ -116,11 +130,14 @@ namespace tests
         /// </summary>
         public static string Sample(string dataType)
         {
-            using (frmStringVerify frm = new frmStringVerify())
+            return OnUi(() =>
             {
-                Field<ComboBox>(frm, "cbo_dataType").SelectedItem = dataType;
-                return Field<TextBox>(frm, "tb_string").Text;
-            }
+                using (frmStringVerify frm = new frmStringVerify())
+                {
+                    Field<ComboBox>(frm, "cbo_dataType").SelectedItem = dataType;
+                    return Field<TextBox>(frm, "tb_string").Text;
+                }
+            });
         }
 
         /// <summary>
