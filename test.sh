@@ -19,7 +19,7 @@ for i in $(seq 50); do (echo > /dev/tcp/127.0.0.1/14331) 2>/dev/null && break; s
 
 out=$(mktemp)
 set +e
-# -noreset：最后一个 X 客户断开时 Xvfb 不重置，否则紧接着的连接会遇到“Could not open display”
+# -noreset：不加时，约五次里有一次窗体连不上显示（Could not open display），加上后没有再出现
 xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test tests/tests.csproj --no-build | tee "$out"
 rc=${PIPESTATUS[0]}
 set -e
